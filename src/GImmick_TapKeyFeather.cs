@@ -1,0 +1,71 @@
+using UnityEngine;
+using System.Collections;
+
+
+/// <summary>
+/// ギミック : ピンクルーム : 鍵羽.
+/// </summary>
+public class GImmick_TapKeyFeather : GimmickController_Base
+{	
+	private Pink_room_manager mPink_room_manager;
+	
+	public SEList tapSE;
+	private Gimmick mGimmick;
+	
+	public GameObject SparkleRising;
+
+	public override void Tapped(TapBehaviour iTapBehaviour)
+	{
+		base.Tapped(iTapBehaviour);
+		playSE(tapSE);
+		transform.parent = null;
+		
+		iTween.FadeTo(transform.FindChild("key_feather").gameObject,iTween.Hash("alpha",0.0f,"time",0.5f));
+		
+				
+		transform.FindChild ("TapLange").gameObject.SetActive (false);
+		
+		//! 鍵羽エフェクト表示.
+		SparkleRising.SetActive(true);
+
+		transform.position = new Vector3 (transform.position.x, transform.position.y, -900);
+		
+		Hashtable args = new Hashtable();
+		args.Add("position",SingletonMonoBehaviour<Pink_room_manager>.GetInstance().windIcons[2].transform.position);
+		args.Add("time",3.0f);
+		args.Add("delay",0.5f);
+		iTween.MoveTo(this.gameObject,args);
+		float DestroyTime = 3.0f-0.8f;
+		mPink_room_manager.windAdd (DestroyTime);
+		
+		mGimmick.setFinish (true);
+		Invoke ("thisDelete", DestroyTime);
+	}
+	
+	private void thisDelete()
+	{
+		Invoke ("thisDestroy", 0.5f);
+	}
+	
+	private void thisDestroy()
+	{
+		Destroy (this.gameObject);
+	}
+	
+	protected override void Awake()
+	{
+		SparkleRising.SetActive(false);
+		
+		mGimmick = SingletonMonoBehaviour<Gimmicks>.GetInstance().GetGimmick(id);
+		
+		if(mGimmick.isFinish() )
+		{
+			Destroy (this.gameObject);
+		}
+		else
+		{
+			base.Awake ();
+			mPink_room_manager = SingletonMonoBehaviour<Pink_room_manager>.GetInstance();
+		}
+	}
+}

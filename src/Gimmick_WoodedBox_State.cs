@@ -1,0 +1,8 @@
+/// <summary>
+/// 木箱の状態。
+/// </summary>
+public enum Gimmick_WoodedBox_State
+{
+	OPEN,
+	CLOSE,
+};

@@ -1,0 +1,9 @@
+/// <summary>
+/// パネルの色。
+/// </summary>
+public enum PanelColor
+{
+	A,
+	N,
+	G,
+};

@@ -1,0 +1,36 @@
+using UnityEngine;
+
+public class PasswordInputNumberTime : InputNumber
+{
+    public SEList	tapButtonSE;
+	
+	//入力ハンドラー
+	private Gimmick_PadLockWithNumbersTime mInputedHandler;
+
+    private SoundManager mSoundManager;
+	
+	public override void OnButtonActionHandler(TapBehaviour iTapBehaviour)
+	{
+		base.OnButtonActionHandler(iTapBehaviour);
+		
+		mInputedHandler.lockCheck();
+        mSoundManager.PlaySE(tapButtonSE);
+	}
+	
+	protected override void Awake()
+	{
+		base.Awake();
+		
+		setInputedHandler();
+        mSoundManager = SoundManager.GetInstance();
+	}
+	
+	private void setInputedHandler()
+	{
+		for (Transform parent = transform; parent != null; parent = parent.parent) {
+			mInputedHandler = parent.GetComponent<Gimmick_PadLockWithNumbersTime>();
+			
+			if (mInputedHandler != null) { break; }
+		}
+	}
+}

@@ -1,0 +1,7 @@
+public enum Scene
+{
+	TITLE,
+	MAIN,
+	ENDING,
+	OPENING
+}

@@ -1,0 +1,31 @@
+/*
+ * Passes on only the one tap event that matches reactionType and drops the rest. With any type
+ * other than DOWN, a press neither scales up nor reaches the group. OnTappedExit is not filtered,
+ * so a release always scales the object back to its default.
+ */
+using UnityEngine;
+public class TapTypeBehaviour : TapBehaviour {
+	public enum ReactionType {
+		TAP,
+		DOWN,
+		UP,
+		PRESS,
+	}
+	public ReactionType	reactionType;
+	public override void TapDown(ref RaycastHit iHit) {
+		if(reactionType != ReactionType.DOWN) return;
+		base.TapDown(ref iHit);
+	}
+	public override void TapUp(ref RaycastHit iHit) {
+		if(reactionType != ReactionType.UP) return;
+		base.TapUp(ref iHit);
+	}
+	public override void Tapped(ref RaycastHit iHit) {
+		if(reactionType != ReactionType.TAP) return;
+		base.Tapped(ref iHit);
+	}
+	public override void TapPress(ref RaycastHit iHit) {
+		if(reactionType != ReactionType.PRESS) return;
+		base.TapPress(ref iHit);
+	}
+}

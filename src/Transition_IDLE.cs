@@ -1,0 +1,7 @@
+using UnityEngine;
+using System;
+
+[Serializable]
+public class Transition_IDLE : Transition_Core {
+
+}

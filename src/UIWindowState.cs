@@ -1,0 +1,7 @@
+public enum UIWindowState
+{
+	CLOSE,
+	OPEN,
+	CLOSING,
+	OPENING
+}

@@ -1,0 +1,6 @@
+public enum ViewerManagerState
+{
+	STOP,
+	INPUT,
+	TRANSITION
+}

@@ -1,0 +1,8 @@
+public enum ViewerState
+{
+	OPEN,
+	CLOSE,
+	TRANSITION,
+	OPENING,
+	CLOSING
+}
