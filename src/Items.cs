@@ -88,6 +88,30 @@ public class Items : XMLSingleton<Items>, ISaveLoad
 		return null;
 	}
 
+	/// <summary>
+	/// 文字列IDのアイテムのリソースを取得
+	/// </summary>
+	public static T_TYPE GetResource<T_TYPE>(string iStringID) where T_TYPE : Object
+	{
+		return Resources.Load<T_TYPE>(RESOURCE_PATH_FORMAT + iStringID);
+	}
+
+	/// <summary>
+	/// 文字列IDのアイテムのアイコンを取得
+	/// </summary>
+	public static T_TYPE GetIconResource<T_TYPE>(string iStringID) where T_TYPE : Object
+	{
+		return Resources.Load<T_TYPE>(RESOURCE_PATH_FORMAT_ICON + iStringID);
+	}
+
+	/// <summary>
+	/// 文字列IDのアイテムのウィンドウ用UIを取得
+	/// </summary>
+	public static T_TYPE GetWindowUIResource<T_TYPE>(string iStringID) where T_TYPE : Object
+	{
+		return Resources.Load<T_TYPE>(RESOURCE_PATH_FORMAT_WINDOW_UI + iStringID);
+	}
+
 	#endregion
 
 	#region コールバック

@@ -2,7 +2,6 @@
  * A component with no behaviour of its own that holds a public Views field for other code to read.
  */
 using UnityEngine;
-using BribserClientSDK;
 
 public class PreSet_Views : MonoBehaviour {
 

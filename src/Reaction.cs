@@ -9,5 +9,6 @@ public enum Reaction
 	CLOSE,
 	YES,
 	NO,
-	OK
+	OK,
+	NONE
 };

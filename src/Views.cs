@@ -100,6 +100,14 @@ public class Views
 
 		return null;
 	}
+
+	/// <summary>
+	/// 文字列IDのViewのリソースを取得します。
+	/// </summary>
+	public static T_TYPE GetResource<T_TYPE>(string iStringID) where T_TYPE : UnityEngine.Object
+	{
+		return Resources.Load<T_TYPE>(RESOURCE_PATH_FORMAT + iStringID);
+	}
 	#endregion
 
 
