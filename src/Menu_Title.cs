@@ -122,7 +122,7 @@ public class Menu_Title : BRMenu
 
 	private void changeOpeningScene()
 	{
-		mSceneManager.changeScene( Scene.MAIN );
+		mSceneManager.changeScene( Scene.OPENING );
 		mInputed = true;
 	}
 	
