@@ -15,10 +15,16 @@ public static class Host
 
 	public static void Start(string iScene)
 	{
+		Prepare();
+		Engine.Load(iScene);
+	}
+
+	/// <summary>A fresh world with the builders registered, before the first scene loads.</summary>
+	public static void Prepare()
+	{
 		Engine.Reset();
 		Scenes.Register();
 		Prefabs.Register();
-		Engine.Load(iScene);
 	}
 
 	/// <summary>Presses for one frame and releases in the next.</summary>

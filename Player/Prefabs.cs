@@ -37,7 +37,7 @@ public static class Prefabs
 		foreach (View tView in tViews.List)
 		{
 			string tName = "View_" + tView.StringID;
-			Engine.AddResource("Views/" + tName, () => view(tName));
+			Engine.AddResource("Views/" + tName, () => View(tName));
 		}
 
 		ItemList tItems = new ItemList();
@@ -158,7 +158,7 @@ public static class Prefabs
 		return tRoot;
 	}
 
-	private static GameObject view(string iName)
+	public static GameObject View(string iName)
 	{
 		GameObject tRoot = Obj(iName);
 		tRoot.AddComponent<ViewController>();
