@@ -90,10 +90,11 @@ public class ItemSlot : MonoBehaviour, IIdentifiable<int>
 	/// <summary>
 	/// アイテムをスロットから取り除く
 	/// </summary>
-	public void removeItem()
+	/// <param name="iIsUse">使用したことにするか（スロットの詰め直しではしない）</param>
+	public void removeItem(bool iIsUse = true)
 	{
 		Item tItem = getItem();
-		if (tItem != null)
+		if (tItem != null && iIsUse)
 		{
 			// Removal counts as one use of the item, which Item.use refuses when the item is
 			// locked or used up.

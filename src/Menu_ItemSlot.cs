@@ -259,7 +259,7 @@ public class Menu_ItemSlot : BRMenu, ISaveLoad
 			if( mItemSlotDictionary[i + 1].getItem() != null )
 			{
 				mItemSlotDictionary[i    ].setItem( mItemSlotDictionary[i + 1].getItem() );
-				mItemSlotDictionary[i + 1].removeItem();
+				mItemSlotDictionary[i + 1].removeItem( false );
 			}
 		}
 		
@@ -301,7 +301,7 @@ public class Menu_ItemSlot : BRMenu, ISaveLoad
 			if( mItemSlotDictionary[i].getItem() == null && mItemSlotDictionary[i + 1].getItem() != null )
 			{
 				mItemSlotDictionary[i    ].setItem( mItemSlotDictionary[i + 1].getItem() );
-				mItemSlotDictionary[i + 1].removeItem();
+				mItemSlotDictionary[i + 1].removeItem( false );
 			}
 		}
 	}
