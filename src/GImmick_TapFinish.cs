@@ -32,12 +32,12 @@ public class GImmick_TapFinish : GimmickController_Base
 		
 		if(unFinishObject)
 		{
-			unFinishObject.SetActive(finished);
+			unFinishObject.SetActive(!finished);
 		}
 		
 		if(finishObject)
 		{
-			finishObject.SetActive(!finished);
+			finishObject.SetActive(finished);
 		}
 	}
 
@@ -49,12 +49,12 @@ public class GImmick_TapFinish : GimmickController_Base
 		
 		if(unFinishObject)
 		{
-			unFinishObject.SetActive(finished);
+			unFinishObject.SetActive(!finished);
 		}
 		
 		if(finishObject)
 		{
-			finishObject.SetActive(!finished);
+			finishObject.SetActive(finished);
 		}
 	}
 

@@ -64,11 +64,12 @@ public abstract class GameTest : IDisposable
 		});
 	}
 
-	/// <summary>A tappable gimmick of the level with its id.</summary>
-	protected static T Gimmick<T>(Transform iView, int iID, float iX, float iY) where T : GimmickController_Base
+	/// <summary>A tappable gimmick of the level with its id; it hears a tap, or a press with DOWN.</summary>
+	protected static T Gimmick<T>(Transform iView, int iID, float iX, float iY, TapTypeBehaviour.ReactionType iReaction = TapTypeBehaviour.ReactionType.TAP) where T : GimmickController_Base
 	{
-		GameObject tObject = Parts.Button<TapTypeBehaviour>("Gimmick_" + iID.ToString("D3"), iView, iX, iY, 100f, 100f).gameObject;
-		T tGimmick = tObject.AddComponent<T>();
+		TapTypeBehaviour tTap = Parts.Button<TapTypeBehaviour>("Gimmick_" + iID.ToString("D3"), iView, iX, iY, 100f, 100f);
+		tTap.reactionType = iReaction;
+		T tGimmick = tTap.gameObject.AddComponent<T>();
 		tGimmick.id = iID;
 		return tGimmick;
 	}
