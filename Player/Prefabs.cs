@@ -52,12 +52,18 @@ public static class Prefabs
 		foreach (SEList tSE in Enum.GetValues(typeof(SEList)))
 		{
 			string tName = tSE.ToString();
-			Engine.AddResource("Sounds/" + tName, () => Engine.Sound(tName, 0f));
+			if (tSE != SEList.NONE)
+			{
+				Engine.AddResource("Sounds/" + tName, () => Engine.Sound(tName, 0f));
+			}
 		}
 		foreach (BGMList tBGM in Enum.GetValues(typeof(BGMList)))
 		{
 			string tName = string.Format("BGM_{0:000}", (int)tBGM);
-			Engine.AddResource("Sounds/" + tName, () => bgm(tName));
+			if (tBGM != BGMList.NONE)
+			{
+				Engine.AddResource("Sounds/" + tName, () => bgm(tName));
+			}
 		}
 
 		picture("Gimmicks/WoodBox_Open");
@@ -97,7 +103,7 @@ public static class Prefabs
 		return tBlind;
 	}
 
-	/// <summary>A window with its four answer buttons, hidden until it opens; a sized window also stops the taps behind it.</summary>
+	/// <summary>A window with its four answer buttons, hidden until it opens.</summary>
 	private static T window<T>(GameObject iRoot) where T : UIWindow
 	{
 		T tWindow = iRoot.AddComponent<T>();
@@ -117,7 +123,7 @@ public static class Prefabs
 
 	private static GameObject textWindow(string iName, float iY = 0f, float iZ = 0f)
 	{
-		TextWindow tWindow = window<TextWindow>(Panel(iName, null, 0f, iY, 600f, 200f, iZ));
+		TextWindow tWindow = window<TextWindow>(Art(iName, null, 0f, iY, iZ));
 		tWindow.textBox = Obj("Text", tWindow.transform, -280f, 60f, -1f).AddComponent<TextBox>();
 		tWindow.textBox.areaWidth = 560f;
 		tWindow.text = tWindow.textBox.GetComponent<TextMesh>();
@@ -135,7 +141,7 @@ public static class Prefabs
 
 	private static GameObject itemWindow()
 	{
-		ItemWindow tWindow = window<ItemWindow>(Panel("ItemWindow", null, 0f, 0f, 300f, 300f, 0f));
+		ItemWindow tWindow = window<ItemWindow>(Art("ItemWindow"));
 		tWindow.dialogUILocator = Obj("DialogUILocator", tWindow.transform, 0f, 0f, -2f).transform;
 		return tWindow.gameObject;
 	}

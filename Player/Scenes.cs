@@ -184,7 +184,7 @@ public static class Scenes
 
 		tManager.guide_SwipeDown = Art("guide_SwipeDown", tRoot, 0f, 360f, -250f);
 		Button<BR_Button>("FleckDown", tManager.guide_SwipeDown.transform, 0f, 0f, 200f, 80f);
-		Button<BR_Button>("TextBack", tManager.guide_SwipeDown.transform, 0f, -590f, 600f, 200f, -60f);
+		Button<BR_Button>("TextBack", tManager.guide_SwipeDown.transform, 0f, -360f, 640f, 960f, 700f);
 		tManager.changeViewWall = Panel("changeViewWall", tRoot, 0f, 0f, 640f, 960f, -450f);
 		tManager.changeViewWall.SetActive(false);
 		Button<BR_Button>("BackTap", tRoot, 0f, 0f, 640f, 960f, 500f);
