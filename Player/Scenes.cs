@@ -50,6 +50,7 @@ public static class Scenes
 	private static void title()
 	{
 		common();
+		Obj("DLManager").AddComponent<DLManager>();
 		Obj("Scene_Title").AddComponent<Scene_Title>();
 		Menu_Title tMenu = Obj("Menu_Title").AddComponent<Menu_Title>();
 		Transform tRoot = tMenu.transform;
@@ -77,7 +78,12 @@ public static class Scenes
 		Button<BR_Button>("option_close", tOption, 0f, -350f, 200f, 80f);
 
 		tMenu.downloadMenu = Panel("downloadMenu", tRoot, 0f, 0f, 640f, 960f, -20f);
-		tMenu.downloadMenu.AddComponent<DownloadView>();
+		DownloadView tDownload = tMenu.downloadMenu.AddComponent<DownloadView>();
+		tDownload._LoadingText = Text("LoadingText", tMenu.downloadMenu.transform, -200f, 100f, string.Empty);
+		ProgressBar tProgress = Art("ProgressBar", tMenu.downloadMenu.transform).AddComponent<ProgressBar>();
+		tProgress.rateText = tDownload._LoadingRateText = Text("LoadingRateText", tProgress.transform, -40f, -60f, string.Empty);
+		tDownload._Progress = tProgress.gameObject;
+		tDownload._CallBackObj = tMenu.gameObject;
 		tMenu.downloadMenu.SetActive(false);
 	}
 

@@ -138,6 +138,7 @@ public class Menu_Title : BRMenu
 		resetMenu.SetActive(false);
 		helpMenu.SetActive(false);
 		optionMenu.SetActive(false);
+		downloadMenu.SetActive(PlayerPrefs.GetInt("ISDOWNLOAD", 0) == 0);
 		
 		if( SaveData.GetInstance().getSaveData() )
 		{

@@ -7,6 +7,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Net;
 using System.Net.Http;
 using System.Text.Json;
 
@@ -269,11 +270,9 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>A GET through the framework's HTTP client (http_proxy honoured) or a file:// read; done at once.</summary>
+	/// <summary>A GET through the framework's HTTP client (http_proxy, read at each request, honoured) or a file:// read; done at once.</summary>
 	public class WWW : IDisposable
 	{
-		private static readonly HttpClient sClient = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
-
 		public string error;
 		public byte[] bytes;
 		public bool isDone { get { return true; } }
@@ -289,7 +288,14 @@ namespace UnityEngine
 					bytes = File.ReadAllBytes(new Uri(iUrl).LocalPath);
 					return;
 				}
-				using (HttpResponseMessage tResponse = sClient.GetAsync(iUrl).GetAwaiter().GetResult())
+				string tProxy = Environment.GetEnvironmentVariable("http_proxy");
+				HttpClientHandler tHandler = new HttpClientHandler();
+				if (!string.IsNullOrEmpty(tProxy))
+				{
+					tHandler.Proxy = new WebProxy(tProxy);
+				}
+				using (HttpClient tClient = new HttpClient(tHandler) { Timeout = TimeSpan.FromSeconds(30) })
+				using (HttpResponseMessage tResponse = tClient.GetAsync(iUrl).GetAwaiter().GetResult())
 				{
 					bytes = tResponse.Content.ReadAsByteArrayAsync().GetAwaiter().GetResult();
 					if (!tResponse.IsSuccessStatusCode)

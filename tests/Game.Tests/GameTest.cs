@@ -1,7 +1,7 @@
 /*
- * Each test plays from a fresh world with its own save folder and Japanese as the system
- * language, through the start's builders and input. Tests run one at a time: the engine is one
- * world.
+ * Each test plays from a fresh world with its own save folder, Japanese as the system language
+ * and the asset download done, through the start's builders and input. Tests run one at a time:
+ * the engine is one world.
  */
 using System;
 using System.IO;
@@ -19,6 +19,9 @@ public abstract class GameTest : IDisposable
 	{
 		Environment.SetEnvironmentVariable("GAME_DATA_PATH", mDataPath);
 		Environment.SetEnvironmentVariable("LANG", "ja_JP.UTF-8");
+		Environment.SetEnvironmentVariable("http_proxy", null);
+		PlayerPrefs.SetInt("ISDOWNLOAD", 1);
+		PlayerPrefs.Save();
 	}
 
 	public void Dispose()
