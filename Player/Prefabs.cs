@@ -181,7 +181,7 @@ public static class Prefabs
 		return tRoot;
 	}
 
-	/// <summary>The big picture in the item window; its taps reach Menu_ItemWindow through a button group.</summary>
+	/// <summary>The big picture in the item window; its taps reach Menu_ItemWindow through a button group (the photo frame's shows the photo parts put in).</summary>
 	private static GameObject itemWindowUI(string iStringID)
 	{
 		GameObject tRoot = Art(iStringID);
@@ -193,6 +193,12 @@ public static class Prefabs
 			tGroup.tokei_nasi = Art("tokei_nasi_omote", tRoot.transform, 0f, 0f, -1f);
 			tGroup.tokei_nasi_ura = Art("tokei_nasi_ura", tRoot.transform, 0f, 0f, -1f);
 			tGroup.tokei_nasi_ura.SetActive(false);
+		}
+		else if (iStringID == "PhotoFrame")
+		{
+			DialogUI_PhotoFrame tFrame = tRoot.AddComponent<DialogUI_PhotoFrame>();
+			tFrame.leftPhoto = Art("PhotoLeft", tRoot.transform, -50f, 0f, -1f);
+			tFrame.rightPhoto = Art("PhotoRight", tRoot.transform, 50f, 0f, -1f);
 		}
 		else
 		{
