@@ -44,10 +44,6 @@ namespace UnityEngine
 			z = iZ;
 		}
 
-		public Vector3(float iX, float iY) : this(iX, iY, 0f)
-		{
-		}
-
 		public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
 		public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
 		public static Vector3 up { get { return new Vector3(0f, 1f, 0f); } }
@@ -186,7 +182,6 @@ namespace UnityEngine
 			size = iSize;
 		}
 
-		public Vector3 min { get { return center - size * 0.5f; } }
 		public Vector3 max { get { return center + size * 0.5f; } }
 	}
 
