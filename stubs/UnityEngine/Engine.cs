@@ -282,24 +282,7 @@ namespace UnityEngine
 
 		internal static GameObject find(string iName)
 		{
-			string[] tParts = iName.Split(new[] { '/' }, 2);
-			foreach (GameObject tObject in sObjects)
-			{
-				if (tObject.mDestroyed || !tObject.activeInHierarchy || tObject.name != tParts[0])
-				{
-					continue;
-				}
-				if (tParts.Length == 1)
-				{
-					return tObject;
-				}
-				Transform tChild = tObject.transform.Find(tParts[1]);
-				if (tChild != null && tChild.gameObject.activeInHierarchy)
-				{
-					return tChild.gameObject;
-				}
-			}
-			return null;
+			return sObjects.FirstOrDefault(o => !o.mDestroyed && o.activeInHierarchy && o.name == iName);
 		}
 
 		/// <summary>Builds, then sends Awake and OnEnable to what was built, in creation order.</summary>

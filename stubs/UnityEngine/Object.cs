@@ -362,16 +362,7 @@ namespace UnityEngine
 
 		public Transform Find(string iName)
 		{
-			Transform tFound = this;
-			foreach (string tPart in iName.Split('/'))
-			{
-				tFound = tFound.mChildren.Find(t => t.name == tPart);
-				if (tFound == null)
-				{
-					return null;
-				}
-			}
-			return tFound;
+			return mChildren.Find(t => t.name == iName);
 		}
 
 		public Transform FindChild(string iName)
