@@ -13,6 +13,10 @@ public static class Scenes
 	/// <summary>The gimmick whose finish means the curtain is drawn (level design).</summary>
 	public const int CURTAIN_GIMMICK_ID = 40;
 
+	/// <summary>The debug button's jump: its gimmick id and the view it shows (level design).</summary>
+	public const int DEBUG_GIMMICK_ID = 100;
+	public const string DEBUG_VIEW = "MiddleLamella1_back";
+
 	public static void Register()
 	{
 		Engine.AddScene("Splash", splash);
@@ -21,6 +25,7 @@ public static class Scenes
 		Engine.AddScene(Scene.OPENING.ToString(), opening);
 		Engine.AddScene(Scene.MAIN.ToString(), main);
 		Engine.AddScene(Scene.ENDING.ToString(), ending);
+		Engine.AddScene("GoodADSample", goodADSample);
 	}
 
 	/// <summary>What every scene holds.</summary>
@@ -85,6 +90,16 @@ public static class Scenes
 		tDownload._Progress = tProgress.gameObject;
 		tDownload._CallBackObj = tMenu.gameObject;
 		tMenu.downloadMenu.SetActive(false);
+
+		TitleAnimation tAnimation = Obj("TitleAnimation", null, 0f, 250f, 5f).AddComponent<TitleAnimation>();
+		tAnimation.startAnime = Art("title_start", tAnimation.transform);
+		tAnimation.loopAnime = Art("title_loop", tAnimation.transform);
+		tAnimation.loopAnime.SetActive(false);
+		ParticleController tParticles = Obj("ParticleController", null, 0f, 0f, 6f).AddComponent<ParticleController>();
+		tParticles.mStartParticleFog = new[] { Art("StartFog1", tParticles.transform, -150f), Art("StartFog2", tParticles.transform, 150f) };
+		Menu_Sns tSns = Obj("Menu_Sns").AddComponent<Menu_Sns>();
+		Button<BRMenuButton>("Twitter", tSns.transform, -150f, -420f, 200f, 70f);
+		Button<BRMenuButton>("FaceBook", tSns.transform, 150f, -420f, 200f, 70f);
 	}
 
 	private static void opening()
@@ -99,6 +114,8 @@ public static class Scenes
 		tScene.demoBack = new[] { Art("Back1", tScene.transform, 0f, 0f, 10f), Art("Back2", tScene.transform, 0f, 0f, 11f) };
 		tScene.effectFlash = Art("effectFlash", tScene.transform, 0f, 0f, 5f);
 		tScene.effectSmog = Art("effectSmog", tScene.transform, 0f, 0f, 6f);
+		OpeningText tText = Text("OpeningText", null, -280f, -400f, tScene.text[0], 4f).gameObject.AddComponent<OpeningText>();
+		tText.mTextMesh = tText.GetComponent<TextMesh>();
 
 		Menu_Opening tMenu = Obj("Menu_Opening").AddComponent<Menu_Opening>();
 		Button<BRMenuButton>("SkipButtonOn", tMenu.transform, 0f, 0f, 640f, 960f, 0f);
@@ -122,9 +139,30 @@ public static class Scenes
 		Obj("Menu_ItemWindow").AddComponent<Menu_ItemWindow>();
 		viewers(tItemSlotsRoot);
 
-		Menu_Main tMenu = Obj("Menu_Main", null, 0f, 0f, -400f).AddComponent<Menu_Main>();
-		Button<BRMenuButton>("Btn_Home", tMenu.transform, -260f, 430f, 100f, 80f);
+		Menu_Main tMenu = Obj("Menu_Main", null, -260f, 430f, -400f).AddComponent<Menu_Main>();
+		Menu_SystemButton tSystem = Obj("Menu_SystemButton", tMenu.transform).AddComponent<Menu_SystemButton>();
+		tSystem.openButton = Button<BRMenuButton>("Btn_System", tSystem.transform, 0f, 0f, 80f, 80f);
+		tSystem.menuButtons = new[] { Button<BRMenuButton>("Btn_Home", tMenu.transform, 0f, 0f, 100f, 80f) };
+
+		Guide_Swipes tGuide = Obj("Guide_Swipes", null, 0f, 0f, -300f).AddComponent<Guide_Swipes>();
+		tGuide.guideSwipe_left = guide("guideSwipe_left", tGuide.transform, -180f);
+		tGuide.guideSwipe_right = guide("guideSwipe_right", tGuide.transform, 180f);
+		Button<TapTypeBehaviour>("Blind", tGuide.transform, 0f, -20f, 640f, 680f, 1f).reactionType = TapTypeBehaviour.ReactionType.DOWN;
+
+		DebugButton tDebug = Obj("DebugButton", null, 130f, 440f, -400f).AddComponent<DebugButton>();
+		Button<BR_Button>("DebugOpen", tDebug.transform, 0f, 0f, 60f, 60f);
+		Debug_Gimmick_ChangeView tJump = Button<TapTypeBehaviour>("DebugJump", tDebug.transform, -70f, 0f, 60f, 60f).gameObject.AddComponent<Debug_Gimmick_ChangeView>();
+		tJump.id = DEBUG_GIMMICK_ID;
+		tJump.changeViewName = DEBUG_VIEW;
+		tDebug.button = tJump.gameObject;
 		Obj("Scene_Main").AddComponent<Scene_Main>();
+	}
+
+	private static Animation guide(string iName, Transform iParent, float iX)
+	{
+		Animation tAnimation = Art(iName, iParent, iX).AddComponent<Animation>();
+		Engine.Clip(tAnimation, "Guide_Swipe", 1f, WrapMode.Once);
+		return tAnimation;
 	}
 
 	/// <summary>The game data, read before Awake as the scene would hold it.</summary>
@@ -221,5 +259,11 @@ public static class Scenes
 		Menu_Ending tMenu = Obj("Menu_Ending").AddComponent<Menu_Ending>();
 		Button<BRMenuButton>("Skip", tMenu.transform, 230f, 420f, 140f, 80f, -10f);
 		Obj("ReviewView").AddComponent<ReviewView>();
+	}
+
+	private static void goodADSample()
+	{
+		Obj("Main Camera", null, 0f, 0f, -1000f).AddComponent<Camera>();
+		Obj("GoodADSample").AddComponent<GoodADSample>();
 	}
 }

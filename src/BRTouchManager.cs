@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// タッチ入力管理。マウスの左ボタンをタッチとして返す。
+/// タッチ入力管理。マウスの左ボタンをタッチとして返す。シーンをまたいで残る。
 /// </summary>
 public class BRTouchManager : SingletonMonoBehaviour<BRTouchManager>
 {
@@ -15,6 +15,11 @@ public class BRTouchManager : SingletonMonoBehaviour<BRTouchManager>
 	private bool mIsTouch;
 	private Touch mTouch;
 	private Vector2 mLastPosition;
+
+	protected override void Initialize()
+	{
+		DontDestroyOnLoad(gameObject);
+	}
 
 	/// <summary>
 	/// このフレームのタッチを返す。押した時Began、押している間Moved/Stationary、離した時Ended。触れていなければfalse。

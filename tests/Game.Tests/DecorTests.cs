@@ -8,40 +8,31 @@ public class DecorTests : GameTest
 	private const string FRONT_ID = "MiddleLamella1_front";
 
 	[Fact]
-	public void J27_DecorRisesFadesSwapsAndWobblesOverGameTime()
+	public void J27_OpeningTextRisesAndFadesAndTheTitleDecorSwapsAndWobbles()
 	{
-		Start("MAIN", () => Layout(FRONT_ID, v =>
-		{
-			OpeningText tText = Obj("OpeningText", v, 0f, -100f).AddComponent<OpeningText>();
-			tText.mTextMesh = tText.gameObject.AddComponent<TextMesh>();
-			tText.mTextMesh.text = "Once upon a time";
-			TitleAnimation tTitle = Obj("TitleAnimation", v).AddComponent<TitleAnimation>();
-			tTitle.startAnime = Art("StartAnime", tTitle.transform);
-			tTitle.loopAnime = Art("LoopAnime", tTitle.transform);
-			tTitle.loopAnime.SetActive(false);
-			ParticleController tParticles = Obj("Particles", v, 100f, 100f).AddComponent<ParticleController>();
-			tParticles.mStartParticleFog = new[] { Art("Fog1", v), Art("Fog2", v) };
-		}));
-		Host.Wait(2.5f);
+		Host.Start("OPENING");
 		TextMesh tMesh = Find<TextMesh>("OpeningText");
+		float tY = tMesh.transform.position.y;
+		Host.Wait(2.5f);
 		Assert.InRange(tMesh.color.a, 0.4f, 0.6f);
-		Assert.InRange(tMesh.transform.position.y, -52f, -48f);
-		Transform tParticle = Find<Transform>("Particles");
-		Assert.InRange(tParticle.position.x, 99.5f, 100.5f);
-		Assert.InRange(tParticle.position.y, 99f, 101f);
-		float tX = tParticle.position.x;
-		Host.Wait(0.3f);
-		Assert.NotEqual(tX, tParticle.position.x);
-
-		Host.Wait(5.9f);
-		Assert.True(Shows("StartAnime") && !Shows("LoopAnime"));
-		Host.Wait(0.3f);
-		Assert.True(!Shows("StartAnime") && Shows("LoopAnime"));
-		Assert.True(Shows("Fog1"));
-		Host.Wait(0.7f);
-		Assert.False(Shows("Fog1") || Shows("Fog2"));
-		Host.Wait(13f);
+		Assert.InRange(tMesh.transform.position.y - tY, 48f, 52f);
+		Host.Wait(18.6f);
 		Assert.Equal(0f, tMesh.color.a);
+
+		Host.Start("TITLE");
+		Host.Wait(0.5f);
+		Transform tParticles = Find<Transform>("ParticleController");
+		float tX = tParticles.position.x;
+		Assert.InRange(tX, -0.5f, 0.5f);
+		Host.Wait(0.3f);
+		Assert.NotEqual(tX, tParticles.position.x);
+		Host.Wait(7.9f);
+		Assert.True(Shows("title_start") && !Shows("title_loop"));
+		Host.Wait(0.3f);
+		Assert.True(!Shows("title_start") && Shows("title_loop"));
+		Assert.True(Shows("StartFog1"));
+		Host.Wait(0.7f);
+		Assert.False(Shows("StartFog1") || Shows("StartFog2"));
 	}
 
 	[Fact]

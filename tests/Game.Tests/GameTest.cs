@@ -39,6 +39,17 @@ public abstract class GameTest : IDisposable
 		Host.Prepare();
 		iLayouts();
 		Engine.Load(iScene);
+		if (iScene == "MAIN")
+		{
+			TapGuideAway();
+		}
+	}
+
+	/// <summary>Taps the swipe guide over the room, which plays and goes, as a player does first in the main scene.</summary>
+	protected static void TapGuideAway()
+	{
+		Host.Tap("Blind");
+		Host.Wait(1.1f);
 	}
 
 	/// <summary>Quits, as a player closing the game, and starts it again at the scene.</summary>

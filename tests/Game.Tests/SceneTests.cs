@@ -94,6 +94,8 @@ public class SceneTests : GameTest
 	{
 		Host.Start("MAIN");
 		Gimmicks.GetInstance().GetGimmick(5).setFinish(true);
+		Host.Tap("Btn_System");
+		Host.Wait(0.3f);
 		Host.Tap("Btn_Home");
 		Host.Tap("Btn_Home");
 		Assert.True(WaitFor("Scene_Title", 2f));
@@ -104,17 +106,15 @@ public class SceneTests : GameTest
 	}
 
 	[Fact]
-	public void J21_EndingPlaysAsksForAReviewUntilYesThenGoesToTheTitle()
+	public void J21_EndingPlaysThenTheReviewRequestIsAnsweredOnTheTitleAndNotAskedAgain()
 	{
-		Start("MAIN", () => Layout("MiddleLamella1_front", v => Gimmick<Gimmick_ChangeScene>(v, 10, 0f, 0f).changeScene = Scene.ENDING));
-		Host.Tap("Gimmick_010");
-		Assert.True(WaitFor("Scene_Ending", 2f));
-		Assert.True(WaitFor("Button_Yes", 26f));
+		Host.Start("ENDING");
+		Assert.True(WaitFor("Scene_Title", 27f));
 		Host.Wait(0.1f);
 		Host.Tap("Button_Yes");
 		Host.Wait(0.1f);
 		Assert.Equal(1, Logged("Application.OpenURL: http://store.example/escape"));
-		Assert.True(WaitFor("Scene_Title", 2f));
+		Assert.False(Shows("TextWindow(Clone)") || Shows("ReviewView"));
 
 		Restart("ENDING");
 		Assert.False(WaitFor("TextWindow(Clone)", 27f));

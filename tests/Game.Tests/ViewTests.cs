@@ -117,8 +117,6 @@ public class ViewTests : GameTest
 			tText.awakeText = true;
 			tText.vibration = true;
 		}));
-		Assert.False(Shows("TextWindow(Clone)"));
-		Host.Wait(0.6f);
 		Assert.True(Shows("TextWindow(Clone)"));
 		Assert.Equal(1, Logged("Handheld.Vibrate"));
 		Assert.True(Gimmicks.GetInstance().GetGimmick(31).isFinish());
