@@ -36,12 +36,16 @@ public static class Host
 		Engine.Frame();
 	}
 
-	/// <summary>Clicks the centre of the frontmost active object of that name that can be tapped.</summary>
+	/// <summary>
+	/// Clicks the centre of the frontmost active object of that name, one that can be tapped first
+	/// (an item's icon names its slot). "Parent/Name" picks one of several objects of one name.
+	/// </summary>
 	public static bool Tap(string iName)
 	{
 		GameObject tTarget = Engine.Objects
-			.Where(o => o.name == iName && o.GetComponent<BoxCollider>() != null && o.GetComponent<BoxCollider>().enabled)
-			.OrderBy(o => o.transform.position.z)
+			.Where(o => o.name == iName || path(o) == iName)
+			.OrderBy(o => tappable(o) ? 0 : 1)
+			.ThenBy(o => o.transform.position.z)
 			.FirstOrDefault();
 		if (tTarget == null)
 		{
@@ -75,6 +79,7 @@ public static class Host
 	public static List<string> Look()
 	{
 		List<string> tLines = new List<string>();
+		List<string> tTapNames = Engine.Objects.Where(tappable).Select(o => o.name).ToList();
 		foreach (GameObject tObject in Engine.Objects)
 		{
 			Vector2 tPoint = screenPoint(tObject);
@@ -84,16 +89,15 @@ public static class Host
 			}
 			SpriteRenderer tSprite = tObject.GetComponent<SpriteRenderer>();
 			TextMesh tText = tObject.GetComponent<TextMesh>();
-			BoxCollider tBox = tObject.GetComponent<BoxCollider>();
 			bool tShows = tSprite != null && tSprite.enabled && tSprite.sprite != null;
-			bool tTaps = tBox != null && tBox.enabled;
+			bool tTaps = tappable(tObject);
 			bool tWrites = tText != null && !string.IsNullOrEmpty(tText.text);
 			if (!tShows && !tTaps && !tWrites)
 			{
 				continue;
 			}
 			tLines.Add(string.Format(CultureInfo.InvariantCulture, "{0} ({1:0}, {2:0}){3}{4}",
-				tObject.name, tPoint.x, tPoint.y, tTaps ? " [tap]" : string.Empty,
+				tTaps && tTapNames.Count(n => n == tObject.name) > 1 ? path(tObject) : tObject.name, tPoint.x, tPoint.y, tTaps ? " [tap]" : string.Empty,
 				tWrites ? " \"" + tText.text.TrimEnd('\n').Replace("\n", " | ") + "\"" : string.Empty));
 		}
 		return tLines;
@@ -143,6 +147,18 @@ public static class Host
 	private static float number(string iWord)
 	{
 		return float.Parse(iWord, CultureInfo.InvariantCulture);
+	}
+
+	private static bool tappable(GameObject iObject)
+	{
+		BoxCollider tBox = iObject.GetComponent<BoxCollider>();
+		return tBox != null && tBox.enabled;
+	}
+
+	private static string path(GameObject iObject)
+	{
+		Transform tParent = iObject.transform.parent;
+		return tParent == null ? iObject.name : tParent.name + "/" + iObject.name;
 	}
 
 	private static Vector2 screenPoint(GameObject iObject)

@@ -1,8 +1,8 @@
 /*
  * The resources the scripts load, one builder a path, as the project's prefabs would hold them:
  * blinds with their clips, windows with their buttons and text, the item slot, a view per view
- * of the game data, an icon and a window picture per item, a zero-length clip per sound, and the
- * pictures the gimmicks load. Art is a blank placeholder.
+ * of the game data with what the level places in it, an icon and a window picture per item, a
+ * zero-length clip per sound, and the pictures the gimmicks load. Art is a blank placeholder.
  */
 using System;
 using System.IO;
@@ -36,8 +36,8 @@ public static class Prefabs
 		XMLUtility.Import(tViews, read("Views.xml"));
 		foreach (View tView in tViews.List)
 		{
-			string tName = "View_" + tView.StringID;
-			Engine.AddResource("Views/" + tName, () => View(tName));
+			string tStringID = tView.StringID;
+			Engine.AddResource("Views/View_" + tStringID, () => View(tStringID));
 		}
 
 		ItemList tItems = new ItemList();
@@ -68,9 +68,13 @@ public static class Prefabs
 
 		picture("Gimmicks/WoodBox_Open");
 		picture("Gimmicks/WoodBox_Close");
-		foreach (string tScreen in new[] { "1", "6", "7", "SandStorm" })
+		string[] tColours = { "red", "blue", "yellow", "noise" };
+		string[] tScreens = { "1", "6", "7", "SandStorm" };
+		for (int i = 0; i < tScreens.Length; i++)
 		{
-			picture("Gimmicks/TVScreen/TVScreen_" + tScreen);
+			string tScreen = tScreens[i];
+			string tColour = tColours[i];
+			Engine.AddResource("Gimmicks/TVScreen/TVScreen_" + tScreen, () => tvScreen(tScreen, tColour));
 		}
 		for (int i = 1; i <= 12; i++)
 		{
@@ -90,6 +94,14 @@ public static class Prefabs
 	private static void picture(string iPath)
 	{
 		Engine.AddResource(iPath, () => Art(Path.GetFileName(iPath)));
+	}
+
+	/// <summary>A channel's picture; its colour shows in the name of what it holds.</summary>
+	private static GameObject tvScreen(string iScreen, string iColour)
+	{
+		GameObject tScreen = Art("TVScreen_" + iScreen);
+		Art("colour_" + iColour, tScreen.transform, 0f, 0f, -1f);
+		return tScreen;
 	}
 
 	private static GameObject blind(string iName, WrapMode iWrapMode, params string[] iClips)
@@ -135,7 +147,7 @@ public static class Prefabs
 	{
 		ItemTextWindow tWindow = window<ItemTextWindow>(Obj("ItemTextWindow"));
 		tWindow.textWindowLocator = Obj("TextWindowLocator", tWindow.transform, 0f, -230f).transform;
-		tWindow.itemWindowLocator = Obj("ItemWindowLocator", tWindow.transform, 0f, 100f).transform;
+		tWindow.itemWindowLocator = Obj("ItemWindowLocator", tWindow.transform, 0f, 120f).transform;
 		return tWindow.gameObject;
 	}
 
@@ -164,12 +176,14 @@ public static class Prefabs
 		return tRoot;
 	}
 
-	public static GameObject View(string iName)
+	/// <summary>A view with what the level places in it.</summary>
+	private static GameObject View(string iStringID)
 	{
-		GameObject tRoot = Obj(iName);
+		GameObject tRoot = Obj("View_" + iStringID);
 		tRoot.AddComponent<ViewController>();
 		Art("BackImage", tRoot.transform, 0f, 0f, 10f);
-		Text("ViewName", tRoot.transform, -300f, 300f, iName, 5f);
+		Text("ViewName", tRoot.transform, -300f, 300f, tRoot.name, 5f);
+		Level.Place(iStringID, tRoot.transform);
 		return tRoot;
 	}
 

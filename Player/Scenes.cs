@@ -15,7 +15,7 @@ public static class Scenes
 
 	/// <summary>The debug button's jump: its gimmick id and the view it shows (level design).</summary>
 	public const int DEBUG_GIMMICK_ID = 100;
-	public const string DEBUG_VIEW = "MiddleLamella1_back";
+	public const string DEBUG_VIEW = "MiddleLamella1_left_hold";
 
 	public static void Register()
 	{

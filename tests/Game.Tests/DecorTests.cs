@@ -1,12 +1,9 @@
 using UnityEngine;
 using Xunit;
-using static Parts;
 
 /// <summary>Decor that moves, fades, swaps and vibrates over game time, hosted in a view as a level would.</summary>
 public class DecorTests : GameTest
 {
-	private const string FRONT_ID = "MiddleLamella1_front";
-
 	[Fact]
 	public void J27_OpeningTextRisesAndFadesAndTheTitleDecorSwapsAndWobbles()
 	{
@@ -38,20 +35,13 @@ public class DecorTests : GameTest
 	[Fact]
 	public void TheCannonEffectPlaysItsSoundThenVibrates()
 	{
-		Start("MAIN", () => Layout(FRONT_ID, v =>
-		{
-			Gimmick_UseItem_taihou tCannon = Gimmick<Gimmick_UseItem_taihou>(v, 51, 0f, 0f);
-			tCannon.useItemID = 10;
-			tCannon.taihou = Obj("taihou", v);
-			tCannon.taihou.AddComponent<TaihouEffect>();
-			tCannon.taihou.SetActive(false);
-			tCannon.fuse = Art("fuse", v);
-			tCannon.parentObj = v.gameObject;
-			tCannon.tapObj = Art("tapObj", v);
-		}));
-		Menu_ItemSlot.getInstamce().addItem("Lamp_refuel");
-		Host.Click(55f, 60f);
-		Host.Tap("Gimmick_051");
+		NewGame();
+		Host.Tap("DebugOpen");
+		Enter("DebugJump");
+		Give("Lamp_refuel");
+		Select("Lamp_refuel");
+		Engine.Log.Clear();
+		Host.Tap("Cannon");
 		Host.Wait(0.1f);
 		Assert.Equal(1, Logged("PlaySE Sounds/SE_33"));
 		Assert.Equal(0, Logged("Handheld.Vibrate"));

@@ -1,7 +1,7 @@
 /*
  * Each test plays from a fresh world with its own save folder, Japanese as the system language
- * and the asset download done, through the start's builders and input. Tests run one at a time:
- * the engine is one world.
+ * and the asset download done, through the start's builders, level and input. Tests run one at a
+ * time: the engine is one world.
  */
 using System;
 using System.IO;
@@ -33,16 +33,19 @@ public abstract class GameTest : IDisposable
 		}
 	}
 
-	/// <summary>Starts at the scene with view layouts of the test's level in place.</summary>
-	protected static void Start(string iScene, Action iLayouts)
+	protected static Menu_ItemSlot Bar
 	{
-		Host.Prepare();
-		iLayouts();
-		Engine.Load(iScene);
-		if (iScene == "MAIN")
-		{
-			TapGuideAway();
-		}
+		get { return Menu_ItemSlot.getInstamce(); }
+	}
+
+	/// <summary>A new game in the main scene, in the front view, with the swipe guide and the opening text tapped away.</summary>
+	protected static void NewGame()
+	{
+		Host.Start("MAIN");
+		Host.Wait(1f);
+		TapGuideAway();
+		Host.Tap("TextBack");
+		Host.Wait(0.2f);
 	}
 
 	/// <summary>Taps the swipe guide over the room, which plays and goes, as a player does first in the main scene.</summary>
@@ -53,10 +56,17 @@ public abstract class GameTest : IDisposable
 	}
 
 	/// <summary>Quits, as a player closing the game, and starts it again at the scene.</summary>
-	protected static void Restart(string iScene, Action iLayouts = null)
+	protected static void Restart(string iScene)
 	{
 		Engine.Quit();
-		Start(iScene, iLayouts ?? (() => { }));
+		Host.Start(iScene);
+	}
+
+	/// <summary>Quits and continues in the main scene, the swipe guide tapped away.</summary>
+	protected static void ContinueGame()
+	{
+		Restart("MAIN");
+		TapGuideAway();
 	}
 
 	/// <summary>Plays the main scene for a moment and quits, which leaves a save behind.</summary>
@@ -67,25 +77,69 @@ public abstract class GameTest : IDisposable
 		Engine.Quit();
 	}
 
-	/// <summary>A view of the level: the view as the start builds it, with what iPlace puts in it.</summary>
-	protected static void Layout(string iStringID, Action<Transform> iPlace)
+	/// <summary>Flicks to the next room view iTimes over: front, right, back, left.</summary>
+	protected static void Turn(int iTimes = 1)
 	{
-		Engine.AddResource("Views/View_" + iStringID, () =>
+		for (int i = 0; i < iTimes; i++)
 		{
-			GameObject tView = Prefabs.View("View_" + iStringID);
-			iPlace(tView.transform);
-			return tView;
-		});
+			Host.Flick(500f, 500f, 200f, 500f);
+			Host.Wait(1.5f);
+		}
 	}
 
-	/// <summary>A tappable gimmick of the level with its id; it hears a tap, or a press with DOWN.</summary>
-	protected static T Gimmick<T>(Transform iView, int iID, float iX, float iY, TapTypeBehaviour.ReactionType iReaction = TapTypeBehaviour.ReactionType.TAP) where T : GimmickController_Base
+	/// <summary>Taps the way into a close-up or sub view and waits until it shows.</summary>
+	protected static void Enter(string iGimmick)
 	{
-		TapTypeBehaviour tTap = Parts.Button<TapTypeBehaviour>("Gimmick_" + iID.ToString("D3"), iView, iX, iY, 100f, 100f);
-		tTap.reactionType = iReaction;
-		T tGimmick = tTap.gameObject.AddComponent<T>();
-		tGimmick.id = iID;
-		return tGimmick;
+		Host.Tap(iGimmick);
+		Host.Wait(3f);
+	}
+
+	/// <summary>Taps the object iTimes over.</summary>
+	protected static void Tap(string iName, int iTimes = 1)
+	{
+		for (int i = 0; i < iTimes; i++)
+		{
+			Host.Tap(iName);
+		}
+	}
+
+	/// <summary>Taps empty space: it closes a window, or goes back from a close-up.</summary>
+	protected static void TapBack()
+	{
+		Host.Wait(0.2f);
+		Host.Tap("TextBack");
+		Host.Wait(1.5f);
+	}
+
+	/// <summary>Puts items into the bar, as if picked up.</summary>
+	protected static void Give(params string[] iItems)
+	{
+		foreach (string tItem in iItems)
+		{
+			Bar.addItem(tItem);
+		}
+	}
+
+	/// <summary>Taps the item's icon on the bar.</summary>
+	protected static void Select(string iItem)
+	{
+		Host.Tap("ItemIcon_" + iItem + "(Clone)");
+	}
+
+	protected static string InSlot(int iSlotID)
+	{
+		Item tItem = Bar.getItemSlot(iSlotID).getItem();
+		return tItem == null ? null : tItem.getStringID();
+	}
+
+	protected static bool Finished(int iID)
+	{
+		return Gimmicks.GetInstance().GetGimmick(iID).isFinish();
+	}
+
+	protected static string View(string iStringID)
+	{
+		return "View_MiddleLamella1_" + iStringID + "(Clone)";
 	}
 
 	protected static bool Shows(string iName)

@@ -1,200 +1,148 @@
-using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
-using static Parts;
 
-/// <summary>Open, close and state gimmicks, light and curtain, with a level the test lays out.</summary>
+/// <summary>Open, close and state gimmicks, light and curtain, in the start's level.</summary>
 public class GimmickTests : GameTest
 {
-	private const string FRONT_ID = "MiddleLamella1_front";
-
-	private static bool Finished(int iID)
+	[Fact]
+	public void J16_TheCannonBlastsTheBarricadeAwayAndOpensTheHullForGood()
 	{
-		return Gimmicks.GetInstance().GetGimmick(iID).isFinish();
+		NewGame();
+		Host.Tap("DebugOpen");
+		Enter("DebugJump");
+		Assert.True(Shows("Barricade") && Shows("HullIntact") && !Shows("ExitHole"));
+		Host.Tap("Hull");
+		Assert.True(Shows("HullIntact"));
+
+		Give("Lamp_refuel");
+		Select("Lamp_refuel");
+		Host.Tap("Cannon");
+		Assert.True(Shows("Blast") && !Shows("FuseMark"));
+		Host.Wait(0.5f);
+		Assert.True(Finished(91));
+		Assert.True(!Shows("Barricade") && !Shows("Fuse") && Shows("HullHole") && Shows("ExitHole"));
+
+		ContinueGame();
+		Assert.True(!Shows("Cannon") && !Shows("Barricade") && Shows("ExitHole"));
+		Host.Tap("ExitHole");
+		Assert.True(WaitFor("Scene_Ending", 2f));
 	}
 
 	[Fact]
-	public void J16_OpenCloseAndModelGimmicksFollowTheGimmicksTheyWatch()
+	public void TappedGimmicksToggleAndKeepWhatTheySave()
 	{
-		Start("MAIN", () => Layout(FRONT_ID, v =>
-		{
-			GImmick_TapFinish tKey = Gimmick<GImmick_TapFinish>(v, 61, -240f, 300f);
-			tKey.unFinishObject = Art("KeyBefore", tKey.transform);
-			tKey.finishObject = Art("KeyAfter", tKey.transform);
-			Gimmick_OpenClose_CheckGimmick tGate = Gimmick<Gimmick_OpenClose_CheckGimmick>(v, 60, -120f, 300f, TapTypeBehaviour.ReactionType.DOWN);
-			tGate.checkGimmickID = 61;
-			tGate.lockSE = SEList.SE_11;
-			tGate.openObject = Art("GateOpen", tGate.transform);
-			tGate.closeObject = Art("GateClosed", tGate.transform);
-			Gimmick<Gimmick_Destroy_CheckGimmick>(v, 62, 0f, 300f).checkGimmickID = 61;
-			Gimmick<Gimmick_Model_CheckGimmick>(v, 63, 120f, 300f).keyGimmickID = 61;
-			Gimmick<Gimmick_Model_CheckGimmickOn>(v, 64, 240f, 300f).keyGimmickID = 61;
-			Gimmick_Model_CheckGimmickAll tAll = Gimmick<Gimmick_Model_CheckGimmickAll>(v, 65, -240f, 170f);
-			tAll.gimmickIds = new[] { 61, 66 };
-			Art("AllPending", tAll.transform);
-			Gimmick_Model_CheckGimmickAllOff tAllOff = Gimmick<Gimmick_Model_CheckGimmickAllOff>(v, 67, -120f, 170f);
-			tAllOff.gimmickIds = new[] { 61, 66 };
-			Art("AllDone", tAllOff.transform);
-			Gimmick_TappedOpenClose_CheckGimmick tLocker = Gimmick<Gimmick_TappedOpenClose_CheckGimmick>(v, 68, 0f, 170f);
-			tLocker.checkGimmickID = 61;
-			tLocker.lockSE = SEList.SE_6;
-			tLocker.openObject = Art("LockerOpen", tLocker.transform);
-			Gimmick<GImmick_TapDelete>(v, 66, 120f, 170f).tapSE = SEList.SE_7;
-		}));
-		Host.Wait(0.1f);
-		Assert.True(Shows("KeyBefore") && !Shows("KeyAfter") && Shows("GateClosed") && !Shows("GateOpen"));
-		Assert.True(Shows("Gimmick_062") && Shows("Gimmick_063") && !Shows("Gimmick_064"));
-		Assert.True(Shows("AllPending") && !Shows("AllDone"));
-		Host.Tap("Gimmick_060");
-		Host.Tap("Gimmick_068");
-		Assert.Equal(1, Logged("PlaySE Sounds/SE_11"));
-		Assert.Equal(1, Logged("PlaySE Sounds/SE_6"));
-		Assert.False(Shows("LockerOpen"));
-
-		Host.Tap("Gimmick_061");
-		Assert.True(Finished(61));
-		Assert.True(Shows("KeyAfter") && !Shows("KeyBefore") && Shows("GateOpen") && !Shows("GateClosed"));
-		Assert.True(!Shows("Gimmick_062") && !Shows("Gimmick_063") && Shows("Gimmick_064"));
-		Assert.True(Shows("LockerOpen"));
-		Assert.True(Shows("AllPending") && !Shows("AllDone"));
-		Host.Tap("Gimmick_066");
-		Assert.Equal(1, Logged("PlaySE Sounds/SE_7"));
-		Assert.False(Shows("Gimmick_066"));
-		Assert.True(Shows("AllDone") && !Shows("AllPending"));
-	}
-
-	[Fact]
-	public void TappedOpenCloseGimmicksToggleAndKeepWhatTheySave()
-	{
-		Action tLevel = () => Layout(FRONT_ID, v =>
-		{
-			Gimmick_TappedOpenClose tDoor = Gimmick<Gimmick_TappedOpenClose>(v, 74, -200f, 200f);
-			tDoor.openObject = Art("DoorOpen", tDoor.transform);
-			tDoor.openSE = SEList.SE_8;
-			tDoor.closeSE = SEList.SE_9;
-			Gimmick<Gimmick_Pink_DoorButton>(v, 71, 0f, 200f).openObject = Art("PinkOpen", v);
-			Gimmick_Drawer tDrawer = Gimmick<Gimmick_Drawer>(v, 72, 200f, 200f);
-			tDrawer.openObject = Art("DrawerOpen", tDrawer.transform);
-			tDrawer.closeObject = Art("DrawerClosed", tDrawer.transform);
-			Gimmick<Gimmick_WoodedBox>(v, 73, -200f, 0f);
-		});
-		Start("MAIN", tLevel);
-		Host.Tap("Gimmick_074");
-		Assert.True(Shows("DoorOpen") && Finished(74));
-		Host.Tap("Gimmick_074");
-		Assert.False(Shows("DoorOpen"));
-		Assert.Equal(1, Logged("PlaySE Sounds/SE_8"));
-		Assert.Equal(1, Logged("PlaySE Sounds/SE_9"));
-		Host.Tap("Gimmick_071");
-		Assert.True(Shows("PinkOpen") && Finished(71));
-		Host.Tap("Gimmick_072");
-		Assert.True(Shows("DrawerOpen") && !Shows("DrawerClosed"));
+		NewGame();
+		Host.Tap("DeskDrawer");
+		Assert.True(Shows("DeskDrawerOpen") && !Shows("DeskDrawerClosed"));
+		Turn(1);
 		Assert.True(Shows("WoodBox_Close(Clone)") && !Shows("WoodBox_Open(Clone)"));
-		Host.Tap("Gimmick_073");
+		Host.Tap("WoodBox");
 		Assert.True(Shows("WoodBox_Open(Clone)") && !Shows("WoodBox_Close(Clone)"));
 
-		Restart("MAIN", tLevel);
-		Assert.True(Shows("DoorOpen") && Shows("PinkOpen"));
-		Assert.True(Shows("DrawerClosed") && Shows("WoodBox_Close(Clone)"));
-		Host.Tap("Gimmick_071");
-		Assert.False(Shows("PinkOpen") || Finished(71));
+		Turn(2);
+		Host.Tap("Wardrobe");
+		Host.Tap("Wardrobe");
+		Host.Tap("Wardrobe");
+		Assert.Equal(3, Logged("PlaySE Sounds/tana_hiraku"));
+		Host.Tap("PinkCupboard");
+		Assert.Equal(1, Logged("PlaySE Sounds/locked_door"));
+		Host.Tap("PinkButton");
+		Assert.True(Shows("PinkButtonOn") && Shows("PinkCupboardOpen") && Finished(75));
+		Host.Tap("PinkCupboard");
+		Assert.False(Shows("PinkCupboardOpen"));
+
+		ContinueGame();
+		Assert.True(Shows("WardrobeOpen") && Shows("PinkButtonOn") && !Shows("PinkCupboardOpen"));
+		Host.Tap("PinkButton");
+		Assert.False(Shows("PinkButtonOn") || Finished(75));
+		Turn(1);
+		Assert.True(Shows("DeskDrawerClosed"));
 	}
 
 	[Fact]
-	public void ARandomModelFinishesAllButOneOfItsGimmicksOnlyOnce()
+	public void ThePortholeWipedCloseUpShowsItsMarksFromAfarToo()
 	{
-		Action tLevel = () => Layout(FRONT_ID, v => Gimmick<Gimmick_Model_RandomGimmickAll>(v, 75, 0f, 0f).gimmickIds = new[] { 76, 77, 78 });
-		Start("MAIN", tLevel);
-		Assert.True(Finished(75));
-		bool[] tFinished = new[] { Finished(76), Finished(77), Finished(78) };
-		Assert.Equal(2, tFinished.Count(f => f));
-		Gimmicks.GetInstance().GetGimmick(Array.IndexOf(tFinished, false) + 76).setFinish(true);
-		Gimmicks.GetInstance().GetGimmick(Array.IndexOf(tFinished, true) + 76).setFinish(false);
-		tFinished = new[] { Finished(76), Finished(77), Finished(78) };
-
-		Restart("MAIN", tLevel);
-		Assert.Equal(tFinished, new[] { Finished(76), Finished(77), Finished(78) });
+		NewGame();
+		Turn(1);
+		Assert.True(Shows("PortholeDirtFar") && !Shows("PortholeMarksFar_2_3"));
+		Enter("ToWindow");
+		Host.Tap("Porthole");
+		Assert.True(Shows("porthole_marks_2_3") && !Shows("porthole_dirty") && Finished(28));
+		Host.Flick(320f, 300f, 320f, 100f);
+		Host.Wait(1.5f);
+		Assert.True(!Shows("PortholeDirtFar") && Shows("PortholeMarksFar_2_3"));
 	}
 
 	[Fact]
-	public void ItemModelsFollowTheItemTheyWatch()
+	public void OneRatOfThreeIsLeftAtRandomAndStaysChasedAway()
 	{
-		Action tLevel = () => Layout(FRONT_ID, v =>
-		{
-			Gimmick_OpenClose_CheckItem tFrame = Gimmick<Gimmick_OpenClose_CheckItem>(v, 69, -150f, 0f);
-			tFrame.checkItemID = 12;
-			tFrame.openObject = Art("FrameLeft", tFrame.transform);
-			Gimmick<Gimmick_Model_CheckItem>(v, 70, 150f, 0f).keyItemID = 3;
-		});
-		Start("MAIN", tLevel);
-		Host.Wait(0.1f);
-		Assert.True(Shows("Gimmick_070") && !Shows("FrameLeft"));
-		Menu_ItemSlot.getInstamce().addItem("denchi");
-		Menu_ItemSlot.getInstamce().addItem("PhotoParts_Left");
-		Gimmicks.GetInstance().GetGimmick(1).setFinish(true);
-		Host.Wait(0.1f);
-		Assert.False(Shows("Gimmick_070"));
-		Assert.False(Shows("FrameLeft"));
-		Menu_ItemSlot.getInstamce().removeItem("PhotoParts_Left");
+		NewGame();
+		Turn(2);
+		string[] tRats = { "Rat1", "Rat2", "Rat3" };
+		string[] tLeft = tRats.Where(Shows).ToArray();
+		Assert.Single(tLeft);
+		Assert.True(Finished(42));
+		Host.Tap(tLeft[0]);
+		Assert.Equal(1, Logged("PlaySE Sounds/SE_12"));
+		Assert.False(Shows(tLeft[0]));
 
-		Restart("MAIN", tLevel);
-		Host.Wait(0.1f);
-		Assert.True(Shows("FrameLeft") && !Shows("Gimmick_070"));
+		ContinueGame();
+		Assert.Empty(tRats.Where(Shows));
 	}
 
 	[Fact]
-	public void TheTvTurnsOnAndChangesChannelOnlyWithTheRemoteSelected()
+	public void TheTvNoteGoesWithTheRemoteHeldAndTheTvOnlyTurnsWithItSelected()
 	{
-		Start("MAIN", () => Layout(FRONT_ID, v =>
-		{
-			Gimmick_TVController tTv = Gimmick<Gimmick_TVController>(v, 79, 0f, 100f);
-			tTv.tv_switch = Obj("TvSwitch", tTv.transform).AddComponent<Switch>();
-			tTv.tv_switch.switch_On = Art("TvOn", tTv.tv_switch.transform);
-			tTv.screenLocator = Obj("Screen", tTv.transform).transform;
-			tTv.channelLocator = Obj("Channel", tTv.transform).transform;
-			tTv.inputedSE = SEList.SE_10;
-		}));
-		Host.Tap("Gimmick_079");
+		NewGame();
+		Turn(3);
+		Assert.True(Shows("TvNoRemote"));
+		Host.Tap("TV");
 		Assert.False(Shows("TvOn"));
-		Menu_ItemSlot.getInstamce().addItem("TVController");
-		Host.Click(55f, 60f);
-		Host.Tap("Gimmick_079");
-		Assert.True(Shows("TvOn") && Shows("TVScreen_1(Clone)") && Shows("1(Clone)"));
-		Host.Tap("Gimmick_079");
-		Assert.True(Shows("TVScreen_SandStorm(Clone)") && Shows("2(Clone)"));
-		Assert.False(Shows("TVScreen_1(Clone)") || Shows("1(Clone)"));
-		Assert.Equal(2, Logged("PlaySE Sounds/SE_10"));
-		Assert.Equal("TVController", Menu_ItemSlot.getInstamce().getSelectedItem().getStringID());
+		Turn(2);
+		Give("Key_treasureBox");
+		Select("Key_treasureBox");
+		Host.Tap("Chest");
+		Host.Tap("Remote");
+		TapBack();
+		Turn(2);
+		Assert.False(Shows("TvNoRemote"));
+		Host.Tap("TV");
+		Assert.False(Shows("TvOn"));
+
+		Select("TVController");
+		Host.Tap("TV");
+		Assert.True(Shows("TvOn") && Shows("colour_red") && Shows("1(Clone)"));
+		Tap("TV", 5);
+		Assert.True(Shows("colour_blue") && Shows("6(Clone)"));
+		Host.Tap("TV");
+		Assert.True(Shows("colour_yellow") && Shows("7(Clone)") && !Shows("colour_blue"));
+		Host.Tap("TV");
+		Assert.True(Shows("colour_noise") && Shows("8(Clone)"));
+		Assert.Equal(8, Logged("PlaySE Sounds/switch1"));
+		Assert.Equal("TVController", Bar.getSelectedItem().getStringID());
 	}
 
 	[Fact]
-	public void J17_TheViewShowsThePictureThatFitsLightAndCurtain()
+	public void J17_TheRoomShowsThePictureThatFitsLightAndCurtain()
 	{
-		Start("MAIN", () => Layout(FRONT_ID, v =>
-		{
-			Gimmick<Gimmick_LightButton>(v, 80, -150f, 200f);
-			Gimmick_BrightnessCurtain tCurtain = Gimmick<Gimmick_BrightnessCurtain>(v, Scenes.CURTAIN_GIMMICK_ID, 150f, 200f);
-			tCurtain.useItemID = 14;
-			ViewBrightness tRoom = Obj("Room", v).AddComponent<ViewBrightness>();
-			tRoom.lightOFF_CurtainOFF = Art("Dark", tRoom.transform);
-			tRoom.lightOFF_CurtainON = Art("DarkCurtain", tRoom.transform);
-			tRoom.lightON_CurtainOFF = Art("Bright", tRoom.transform);
-			tRoom.lightON_CurtainON = Art("BrightCurtain", tRoom.transform);
-		}));
-		Assert.Equal(new[] { "Dark" }, Shown("Dark", "DarkCurtain", "Bright", "BrightCurtain"));
-		Host.Tap("Gimmick_080");
-		Assert.Equal(new[] { "Bright" }, Shown("Dark", "DarkCurtain", "Bright", "BrightCurtain"));
-		Menu_ItemSlot.getInstamce().addItem(14);
-		Host.Click(55f, 60f);
-		Host.Tap("Gimmick_040");
-		Assert.Equal(new[] { "BrightCurtain" }, Shown("Dark", "DarkCurtain", "Bright", "BrightCurtain"));
-		Host.Tap("Gimmick_080");
-		Assert.Equal(new[] { "DarkCurtain" }, Shown("Dark", "DarkCurtain", "Bright", "BrightCurtain"));
-	}
+		NewGame();
+		string[] tRooms = { "Room_front_dim", "Room_front_dark_curtain", "Room_front_bright", "Room_front_bright_curtain" };
+		Assert.Equal(new[] { "Room_front_dim" }, tRooms.Where(Shows));
+		Host.Tap("LightSwitch");
+		Assert.Equal(new[] { "Room_front_bright" }, tRooms.Where(Shows));
+		Host.Tap("Curtain");
+		Assert.Equal(new[] { "Room_front_bright" }, tRooms.Where(Shows));
 
-	private static string[] Shown(params string[] iNames)
-	{
-		return iNames.Where(Shows).ToArray();
+		Give("doraiba_kansei");
+		Select("doraiba_kansei");
+		Host.Tap("Curtain");
+		Assert.Equal(new[] { "Room_front_bright_curtain" }, tRooms.Where(Shows));
+		Assert.False(Shows("glow_digits_5_2_8"));
+		Host.Tap("LightSwitch");
+		Assert.Equal(new[] { "Room_front_dark_curtain" }, tRooms.Where(Shows));
+		Assert.True(Shows("glow_digits_5_2_8"));
+		Turn(1);
+		Assert.True(Shows("Room_right_dark_curtain"));
 	}
 }

@@ -2,22 +2,9 @@ using System;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Picking up, selecting, combining and using items, with a level the test lays out.</summary>
+/// <summary>Picking up, selecting, combining and using items in the start's level.</summary>
 public class ItemTests : GameTest
 {
-	private const string FRONT_ID = "MiddleLamella1_front";
-
-	private static Menu_ItemSlot Bar
-	{
-		get { return Menu_ItemSlot.getInstamce(); }
-	}
-
-	private static string InSlot(int iSlotID)
-	{
-		Item tItem = Bar.getItemSlot(iSlotID).getItem();
-		return tItem == null ? null : tItem.getStringID();
-	}
-
 	/// <summary>Taps the icon of a slot on the bar's first page.</summary>
 	private static void TapSlot(int iSlotID)
 	{
@@ -28,68 +15,44 @@ public class ItemTests : GameTest
 	[Fact]
 	public void J12_APickedUpItemGoesToTheBarWithItsWindowAndTheGimmickIsGoneForGood()
 	{
-		Action tLevel = () => Layout(FRONT_ID, v => Gimmick<Gimmick_GetItem>(v, 40, 0f, 0f).getItemID = 3);
-		Start("MAIN", tLevel);
-		Host.Tap("Gimmick_040");
+		NewGame();
+		Host.Tap("DeskDrawer");
+		Host.Tap("Battery");
 		Assert.Equal("denchi", InSlot(1));
-		Assert.True(Shows("ItemIcon_denchi(Clone)"));
-		Assert.True(Shows("denchi(Clone)"));
+		Assert.True(Shows("ItemIcon_denchi(Clone)") && Shows("denchi(Clone)"));
 		Assert.Equal("電池だ。\n", Find<TextMesh>("Text").text);
 		Assert.Equal(1, Logged("PlaySE Sounds/item_get"));
-		Assert.True(Gimmicks.GetInstance().GetGimmick(40).isFinish());
-		Assert.False(Shows("Gimmick_040"));
+		Assert.False(Shows("Battery"));
 
-		Restart("MAIN", tLevel);
-		Host.Wait(0.1f);
-		Assert.False(Shows("Gimmick_040"));
+		ContinueGame();
+		Host.Tap("DeskDrawer");
+		Assert.True(Shows("DeskDrawerOpen") && !Shows("Battery"));
 		Assert.Equal("denchi", InSlot(1));
 	}
 
 	[Fact]
-	public void AnItemPickedUpAfterwardsOpensTheGimmickItNames()
+	public void TheBottleOpensTheCupboardItStandsInAndTheVentAsksForTheScrewdriver()
 	{
-		Start("MAIN", () => Layout(FRONT_ID, v =>
-		{
-			Gimmick_GetItem_After tGet = Gimmick<Gimmick_GetItem_After>(v, 41, -150f, 0f);
-			tGet.getItemID = 7;
-			tGet.gimmickID = 42;
-			tGet.afterOpen = true;
-			Gimmick_OpenClose tBox = Gimmick<Gimmick_OpenClose>(v, 42, 150f, 0f);
-			tBox.name = "Gimmick_042_OpneClose";
-			tBox.openObject = Parts.Art("BoxOpen", tBox.transform);
-			tBox.closeObject = Parts.Art("BoxClosed", tBox.transform);
-		}));
-		Assert.True(Shows("BoxClosed") && !Shows("BoxOpen"));
-		Host.Tap("Gimmick_041");
+		NewGame();
+		Turn(2);
+		Assert.True(Shows("CupboardClosed") && !Shows("CupboardOpen"));
+		Host.Tap("Bottle");
 		Assert.Equal("Bottle", InSlot(1));
-		Assert.True(Shows("BoxOpen") && !Shows("BoxClosed"));
-		Assert.True(Gimmicks.GetInstance().GetGimmick(42).isFinish());
-	}
+		Assert.True(Shows("CupboardOpen") && !Shows("CupboardClosed"));
+		Assert.True(Finished(32));
 
-	[Fact]
-	public void AnItemBehindAKeyComesOnlyWithTheKeySelectedAndSpendsIt()
-	{
-		Start("MAIN", () => Layout(FRONT_ID, v =>
-		{
-			Gimmick_GetItem_WithKeyItem tGet = Gimmick<Gimmick_GetItem_WithKeyItem>(v, 43, 0f, 0f);
-			tGet.getItemID = 9;
-			tGet.keyItemID = "doraiba_kansei";
-			tGet.deleteKeyItem = true;
-			tGet.dontGetMessege = "ねじで留まっている。";
-			tGet.getSE = SEList.SE_2;
-		}));
-		Bar.addItem("doraiba_kansei");
-		Host.Tap("Gimmick_043");
-		Assert.Equal("doraiba_kansei", InSlot(1));
-		Assert.Equal("ねじで留まっている。", Find<TextMesh>("Text").text.Trim());
-		Host.Tap("TextBack");
-
-		TapSlot(1);
-		Host.Tap("Gimmick_043");
-		Assert.Equal(1, Logged("PlaySE Sounds/SE_2"));
-		Assert.Equal("Lamp", InSlot(1));
-		Assert.Null(InSlot(2));
-		Assert.False(Shows("Gimmick_043"));
+		TapBack();
+		Turn(3);
+		Give("doraiba_kansei");
+		Host.Tap("Vent");
+		Assert.Equal("ねじで留められた通気口だ。中に何か見える。", Find<TextMesh>("Text").text.Replace("\n", string.Empty));
+		TapBack();
+		Select("doraiba_kansei");
+		Host.Tap("Vent");
+		Assert.Equal(1, Logged("PlaySE Sounds/driver_open_kubomi"));
+		Assert.Equal("Lamp", InSlot(3));
+		Assert.Equal("doraiba_kansei", InSlot(2));
+		Assert.False(Shows("Vent"));
 	}
 
 	[Fact]
@@ -230,30 +193,22 @@ public class ItemTests : GameTest
 	}
 
 	[Fact]
-	public void J15_TheRightItemFinishesTheGimmickAndIsSpentAWrongOneGetsTheMessage()
+	public void J15_TheRightItemIsSpentOnTheGimmickAWrongOneGetsTheMessage()
 	{
-		Start("MAIN", () => Layout(FRONT_ID, v =>
-		{
-			Gimmick_UseItem tUse = Gimmick<Gimmick_UseItem>(v, 50, 0f, 0f);
-			tUse.useItemID = 3;
-			tUse.tappedComment = "電池が要りそうだ。";
-			tUse.usedItemSE = SEList.SE_3;
-			tUse.unUsedItemSE = SEList.SE_4;
-		}));
-		Bar.addItem("Lamp");
-		Bar.addItem("denchi");
-		Host.Tap("Gimmick_050");
-		TapSlot(1);
-		Host.Tap("Gimmick_050");
-		Assert.Equal(2, Logged("PlaySE Sounds/SE_4"));
-		Assert.Equal("電池が要りそうだ。", Find<TextMesh>("Text").text.Trim());
-		Assert.False(Items.GetInstance().GetItem("Lamp").isUsed());
+		NewGame();
+		Give("denchi", "PhotoFrame");
+		Host.Tap("Nail");
+		Select("denchi");
+		Host.Tap("Nail");
+		Assert.Equal(2, Logged("PlaySE Sounds/SE_TapNoting"));
+		Assert.Equal("壁に釘が打ってある。何か掛けられそうだ。", Find<TextMesh>("Text").text.Replace("\n", string.Empty));
+		Assert.False(Items.GetInstance().GetItem("denchi").isUsed());
 
-		TapSlot(2);
-		Host.Tap("Gimmick_050");
+		Select("PhotoFrame");
+		Host.Tap("Nail");
 		Assert.Equal(1, Logged("PlaySE Sounds/SE_3"));
-		Assert.True(Gimmicks.GetInstance().GetGimmick(50).isFinish());
-		Assert.False(Shows("Gimmick_050"));
+		Assert.True(Finished(11));
+		Assert.True(!Shows("Nail") && Shows("FrameOnWall"));
 		Assert.Null(InSlot(2));
 		Assert.Null(Bar.getSelectedItem());
 	}
@@ -261,55 +216,37 @@ public class ItemTests : GameTest
 	[Fact]
 	public void EachUseGimmickTakesItsItem()
 	{
-		Start("MAIN", () => Layout(FRONT_ID, v =>
-		{
-			Gimmick_UseItem_taihou tCannon = Gimmick<Gimmick_UseItem_taihou>(v, 51, -200f, 200f);
-			tCannon.useItemID = 10;
-			tCannon.taihou = Parts.Art("taihou", v);
-			tCannon.taihou.SetActive(false);
-			tCannon.fuse = Parts.Art("fuse", v);
-			tCannon.parentObj = v.gameObject;
-			tCannon.tapObj = Parts.Art("tapObj", v);
-			Gimmick_OpenClose_UseItem tDoor = Gimmick<Gimmick_OpenClose_UseItem>(v, 52, 0f, 200f);
-			tDoor.checkItemID = 11;
-			tDoor.openObject = Parts.Art("DoorOpen", tDoor.transform);
-			Gimmick_OpenClose_UseItems tChest = Gimmick<Gimmick_OpenClose_UseItems>(v, 53, 200f, 200f);
-			tChest.checkItemID = 4;
-			tChest.checkItemID2 = 6;
-			tChest.openObject = Parts.Art("ChestOpen", tChest.transform);
-			Gimmick_TappedOpenClose_UseItem tLocker = Gimmick<Gimmick_TappedOpenClose_UseItem>(v, 54, -200f, 0f);
-			tLocker.checkItemID = 15;
-			tLocker.openObject = Parts.Art("LockerOpen", tLocker.transform);
-			Gimmick_ChangeScene_UseItem tExit = Gimmick<Gimmick_ChangeScene_UseItem>(v, 55, 0f, 0f);
-			tExit.keyItemStringID = "Lamp_refuel";
-			tExit.changeScene = Scene.ENDING;
-		}));
-		foreach (string tItem in new[] { "Lamp_refuel", "Key_treasureBox", "doraiba_kansei", "TVController" })
-		{
-			Bar.addItem(tItem);
-		}
-		TapSlot(1);
-		Host.Tap("Gimmick_051");
-		Host.Wait(0.5f);
-		Assert.True(Shows("taihou") && !Shows("fuse") && !Shows("tapObj"));
-		Assert.True(Gimmicks.GetInstance().GetGimmick(51).isFinish());
+		NewGame();
+		Give("PhotoParts_Left", "doraiba_shin", "Key_treasureBox", "Lamp_refuel");
+		Select("PhotoParts_Left");
+		Host.Tap("PhotoStandLeft");
+		Assert.True(Shows("photo_left_1"));
 
-		TapSlot(1);
-		Host.Tap("Gimmick_052");
-		Assert.True(Shows("DoorOpen"));
-		TapSlot(1);
-		Host.Tap("Gimmick_053");
-		Assert.True(Shows("ChestOpen"));
-		Host.Tap("Gimmick_054");
-		Assert.False(Shows("LockerOpen"));
-		TapSlot(1);
-		Host.Tap("Gimmick_054");
-		Assert.True(Shows("LockerOpen"));
-		Assert.Null(InSlot(1));
+		Turn(1);
+		Host.Tap("Chest");
+		Assert.Equal(1, Logged("PlaySE Sounds/locked_door"));
+		Assert.False(Shows("ChestOpen"));
+		Select("Key_treasureBox");
+		Host.Tap("Chest");
+		Assert.True(Shows("ChestOpen") && Shows("Remote"));
+		Host.Tap("Chest");
+		Assert.False(Shows("ChestOpen"));
 
-		Bar.addItem("Lamp_refuel");
-		TapSlot(1);
-		Host.Tap("Gimmick_055");
+		Turn(1);
+		Select("doraiba_shin");
+		Host.Tap("ScrewPanel");
+		Assert.True(Shows("ScrewPanelOpen") && Shows("Handle"));
+		Assert.Equal("doraiba_shin", Bar.getSelectedItem().getStringID());
+		Assert.Equal(new[] { "doraiba_shin", "Lamp_refuel", null }, new[] { InSlot(1), InSlot(2), InSlot(3) });
+
+		ContinueGame();
+		Assert.True(Shows("ScrewPanelOpen"));
+		Turn(2);
+		Assert.True(Shows("photo_left_1"));
+		Host.Tap("DebugOpen");
+		Enter("DebugJump");
+		Select("Lamp_refuel");
+		Host.Tap("ExitDoor");
 		Assert.True(WaitFor("Scene_Ending", 2f));
 	}
 }

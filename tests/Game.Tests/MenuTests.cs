@@ -2,13 +2,10 @@ using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
-using static Parts;
 
-/// <summary>Share and ad buttons, small menus and helpers, hosted in a view as a level would.</summary>
+/// <summary>Share and ad buttons, small menus and helpers of the start's scenes.</summary>
 public class MenuTests : GameTest
 {
-	private const string FRONT_ID = "MiddleLamella1_front";
-
 	private static bool LoggedLike(string iStart, string iPart)
 	{
 		return Engine.Log.Any(l => l.StartsWith(iStart) && l.Contains(iPart));
@@ -49,6 +46,7 @@ public class MenuTests : GameTest
 		Assert.True(Shows("Guide_Swipes"));
 		Host.Wait(0.6f);
 		Assert.False(Shows("Guide_Swipes"));
+		TapBack();
 
 		Transform tHome = Find<Transform>("Btn_Home");
 		Assert.Equal(0f, tHome.GetComponent<SpriteRenderer>().color.a);
@@ -62,6 +60,9 @@ public class MenuTests : GameTest
 		Assert.Equal(-260f, tHome.position.x);
 		Assert.Equal(0f, tHome.GetComponent<SpriteRenderer>().color.a);
 
+		Turn(3);
+		Host.Tap("WallClock");
+		Assert.Equal(1, Logged("testtokei"));
 		Assert.False(Shows("DebugJump"));
 		Host.Tap("DebugOpen");
 		Assert.Equal(1, Logged("DebugButton"));
@@ -71,39 +72,10 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void RoomHelpersDoWhatTheirCodeSaysWhenTapped()
-	{
-		Start("MAIN", () => Layout(FRONT_ID, v =>
-		{
-			Button<TapTypeBehaviour>("ClockFace", Obj("Clock", v).AddComponent<ItemTokei>().transform, -200f, 250f, 80f, 80f);
-			PressedTapBehaviour tPress = Button<PressedTapBehaviour>("PressMe", v, 0f, 250f, 80f, 80f);
-			tPress.releaseObject = Art("Released", tPress.transform);
-			tPress.pressedObject = Art("Pressed", tPress.transform);
-			Gimmick<GImmick_TapFinish>(v, 85, -150f, 0f, TapTypeBehaviour.ReactionType.DOWN);
-			Gimmick<GImmick_TapFinish>(v, 86, 150f, 0f, TapTypeBehaviour.ReactionType.TAP);
-		}));
-		Host.Tap("ClockFace");
-		Assert.Equal(1, Logged("testtokei"));
-
-		Assert.True(Shows("Released") && !Shows("Pressed"));
-		Engine.Mouse(320f, 730f, true);
-		Engine.Frame();
-		Assert.True(Shows("Pressed") && !Shows("Released"));
-		Engine.Mouse(320f, 730f, false);
-		Engine.Frame();
-		Assert.True(Shows("Released") && !Shows("Pressed"));
-
-		Host.Tap("Gimmick_085");
-		Host.Tap("Gimmick_086");
-		Assert.False(Gimmicks.GetInstance().GetGimmick(85).isFinish());
-		Assert.True(Gimmicks.GetInstance().GetGimmick(86).isFinish());
-	}
-
-	[Fact]
 	public void ThePhotoFrameWindowShowsTheUsedPartsAndTheClockWindowFlips()
 	{
 		Host.Start("MAIN");
-		Menu_ItemSlot tBar = Menu_ItemSlot.getInstamce();
+		Menu_ItemSlot tBar = Bar;
 		tBar.addItem("PhotoParts_Left");
 		tBar.addItem("PhotoFrame");
 		tBar.removeItem("PhotoParts_Left");

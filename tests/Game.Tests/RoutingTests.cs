@@ -5,37 +5,34 @@ using Xunit;
 public class RoutingTests : GameTest
 {
 	[Fact]
-	public void ATapReachesTheGimmickButtonGroupOnlyWhenReleasedOnThePressedObject()
+	public void ATapReachesTheGimmickOnlyWhenReleasedOnThePressedObject()
 	{
-		Start("MAIN", () => Layout("MiddleLamella1_front", v =>
-		{
-			Gimmick<GImmick_TapFinish>(v, 11, -45f, 0f);
-			Gimmick<GImmick_TapFinish>(v, 12, 45f, 0f);
-		}));
-		Engine.Mouse(275f, 480f, true);
+		NewGame();
+		Engine.Mouse(80f, 580f, true);
 		Engine.Frame();
-		Engine.Mouse(365f, 480f, false);
+		Engine.Mouse(80f, 700f, false);
 		Engine.Frame();
-		Assert.False(Gimmicks.GetInstance().GetGimmick(11).isFinish());
-		Assert.False(Gimmicks.GetInstance().GetGimmick(12).isFinish());
+		Host.Wait(3f);
+		Assert.True(Shows(View("front")) && !Shows(View("front_pillar")));
+		Assert.Null(InSlot(1));
 
-		Host.Tap("Gimmick_012");
-		Assert.True(Gimmicks.GetInstance().GetGimmick(12).isFinish());
+		Host.Tap("DiamondStick");
+		Assert.Equal("IronStick_diamond", InSlot(1));
 	}
 
 	[Fact]
 	public void GimmickControllersAreFoundByIdWhileTheirViewStands()
 	{
-		Start("MAIN", () => Layout("MiddleLamella1_front", v => Gimmick<GImmick_TapFinish>(v, 12, 0f, 0f)));
+		NewGame();
 		GimmickManager tManager = GimmickManager.GetInstance();
-		Assert.Equal(12, tManager.getGimmickController(12).getID());
-		Assert.Null(tManager.getGimmickController(13));
+		Assert.Equal(6, tManager.getGimmickController(6).getID());
+		Assert.Null(tManager.getGimmickController(18));
 		Assert.Null(Items.GetInstance().GetItem(0));
 		Assert.Null(Gimmicks.GetInstance().GetGimmick(0));
 
-		Host.Flick(500f, 500f, 200f, 500f);
-		Host.Wait(1.5f);
-		Assert.Null(tManager.getGimmickController(12));
+		Turn(1);
+		Assert.Null(tManager.getGimmickController(6));
+		Assert.Equal(18, tManager.getGimmickController(18).getID());
 	}
 
 	[Fact]

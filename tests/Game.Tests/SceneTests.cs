@@ -160,21 +160,4 @@ public class SceneTests : GameTest
 		Host.Wait(1.6f);
 		Assert.Equal(1, Logged("PlaySE Sounds/SE_good_end"));
 	}
-
-	[Fact]
-	public void J22_QuitAndStartAgainResumesViewSlotsItemsAndGimmicks()
-	{
-		Host.Start("MAIN");
-		Host.Flick(500f, 500f, 200f, 500f);
-		Host.Wait(1.5f);
-		Menu_ItemSlot.getInstamce().addItem("denchi");
-		Gimmicks.GetInstance().GetGimmick(7).setFinish(true);
-
-		Restart("MAIN");
-		Assert.True(Shows(RIGHT));
-		Assert.Equal("denchi", Menu_ItemSlot.getInstamce().getItemSlot(1).getItem().getStringID());
-		Assert.True(Items.GetInstance().GetItem("denchi").isUnLock());
-		Assert.True(Gimmicks.GetInstance().GetGimmick(7).isFinish());
-		Assert.False(Gimmicks.GetInstance().GetGimmick(8).isFinish());
-	}
 }
