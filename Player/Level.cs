@@ -50,85 +50,85 @@ public static class Level
 
 	#region views
 
-	private static void front(Transform v)
+	private static void front(Transform iView)
 	{
-		Gimmick_ChengeView_Text tIntro = watcher<Gimmick_ChengeView_Text>("Intro", v, 1, 0f, 0f);
+		Gimmick_ChengeView_Text tIntro = watcher<Gimmick_ChengeView_Text>("Intro", iView, 1, 0f, 0f);
 		tIntro.text = "目が覚めると、揺れる船の中にいた。ここから出なければ。";
 		tIntro.awakeText = true;
 		tIntro.vibration = true;
-		Art("glow_digits_5_2_8", room(v, "front").lightOFF_CurtainON.transform, 0f, 150f, -1f);
+		Art("glow_digits_5_2_8", room(iView, "front").lightOFF_CurtainON.transform, 0f, 150f, -1f);
 
-		gimmick<Gimmick_ChangeView_hashira>("ToPillar", v, 7, -240f, 220f).changeViewName = "MiddleLamella1_front_pillar";
-		Gimmick_LightButton tLight = gimmick<Gimmick_LightButton>("LightSwitch", v, 41, -120f, 220f);
+		gimmick<Gimmick_ChangeView_hashira>("ToPillar", iView, 7, -240f, 220f).changeViewName = "MiddleLamella1_front_pillar";
+		Gimmick_LightButton tLight = gimmick<Gimmick_LightButton>("LightSwitch", iView, 41, -120f, 220f);
 		pictures(tLight, "LightOn", "LightOff");
 		tLight.openSE = tLight.closeSE = SEList.switch1;
-		Gimmick_BrightnessCurtain tCurtain = gimmick<Gimmick_BrightnessCurtain>("Curtain", v, Scenes.CURTAIN_GIMMICK_ID, 0f, 220f);
+		Gimmick_BrightnessCurtain tCurtain = gimmick<Gimmick_BrightnessCurtain>("Curtain", iView, Scenes.CURTAIN_GIMMICK_ID, 0f, 220f);
 		tCurtain.useItemID = 6;
 		tCurtain.tappedComment = "カーテンレールのねじが外れていて、閉められない。";
 		tCurtain.usedItemSE = SEList.driver_open_kubomi;
 		tCurtain.unUsedItemSE = SEList.SE_TapNoting;
-		gimmick<Gimmick_OpenSubView>("Safe", v, 8, 120f, 220f).addViewStringID = "MiddleLamella1_front_safe";
-		pinkFeather("PinkFeather1", v, 81, 240f, 220f);
+		gimmick<Gimmick_OpenSubView>("Safe", iView, 8, 120f, 220f).addViewStringID = "MiddleLamella1_front_safe";
+		pinkFeather("PinkFeather1", iView, 81, 240f, 220f);
 
-		item("DiamondStick", v, 60, 21, -240f, 100f);
-		Gimmick_Tap_Text tMemo = gimmick<Gimmick_Tap_Text>("Memo", v, 6, -120f, 100f);
+		item("DiamondStick", iView, 60, 21, -240f, 100f);
+		Gimmick_Tap_Text tMemo = gimmick<Gimmick_Tap_Text>("Memo", iView, 6, -120f, 100f);
 		tMemo.text = "メモ：「タンスの引き出しは W E S T の順に」";
 		tMemo.oneTime = false;
-		item("BookG", box("SafeDoor", v, 9, 97, 120f, 100f), 10, 18, 0f, -120f);
-		Gimmick_UseItem tNail = gimmick<Gimmick_UseItem>("Nail", v, 11, 240f, 100f);
+		item("BookG", box("SafeDoor", iView, 9, 97, 120f, 100f), 10, 18, 0f, -120f);
+		Gimmick_UseItem tNail = gimmick<Gimmick_UseItem>("Nail", iView, 11, 240f, 100f);
 		tNail.useItemID = 14;
 		tNail.tappedComment = "壁に釘が打ってある。何か掛けられそうだ。";
 		tNail.usedItemSE = SEList.SE_3;
 		tNail.unUsedItemSE = SEList.SE_TapNoting;
-		watcher<Gimmick_Model_CheckGimmickOn>("FrameOnWall", v, 12, 240f, -20f, true).keyGimmickID = 11;
+		watcher<Gimmick_Model_CheckGimmickOn>("FrameOnWall", iView, 12, 240f, -20f, true).keyGimmickID = 11;
 
-		Gimmick_Drawer tDrawer = gimmick<Gimmick_Drawer>("DeskDrawer", v, 2, -240f, -140f);
+		Gimmick_Drawer tDrawer = gimmick<Gimmick_Drawer>("DeskDrawer", iView, 2, -240f, -140f);
 		tDrawer.openObject = Art("DeskDrawerOpen", tDrawer.transform);
 		tDrawer.closeObject = Art("DeskDrawerClosed", tDrawer.transform);
 		item("Battery", tDrawer.openObject.transform, 3, 3, 0f, -120f);
-		Gimmick_ChangeView tToDrawers = gimmick<Gimmick_ChangeView>("ToDrawers", v, 4, 0f, -140f);
+		Gimmick_ChangeView tToDrawers = gimmick<Gimmick_ChangeView>("ToDrawers", iView, 4, 0f, -140f);
 		tToDrawers.changeViewName = "MiddleLamella1_front_drawers";
-		tToDrawers.mGimmick_ChengeView_Text = watcher<Gimmick_ChengeView_Text>("DrawersText", v, 5, 0f, -140f);
+		tToDrawers.mGimmick_ChengeView_Text = watcher<Gimmick_ChengeView_Text>("DrawersText", iView, 5, 0f, -140f);
 		tToDrawers.mGimmick_ChengeView_Text.text = "古いタンスだ。引き出しに一文字ずつ書いてある。";
-		photoStand("PhotoStandLeft", v, 13, 12, 120f, "photo_left_1");
-		photoStand("PhotoStandRight", v, 14, 13, 240f, "photo_right_4");
+		photoStand("PhotoStandLeft", iView, 13, 12, 120f, "photo_left_1");
+		photoStand("PhotoStandRight", iView, 14, 13, 240f, "photo_right_4");
 	}
 
-	private static void drawers(Transform v)
+	private static void drawers(Transform iView)
 	{
 		string[] tLetters = { "W", "E", "S", "T" };
 		for (int i = 0; i < tLetters.Length; i++)
 		{
-			Gimmick_Hold2_Drawer tDrawer = gimmick<Gimmick_Hold2_Drawer>("Drawer_" + tLetters[i], v, 51 + i, -240f + 160f * i, 100f, 140f, 120f);
+			Gimmick_Hold2_Drawer tDrawer = gimmick<Gimmick_Hold2_Drawer>("Drawer_" + tLetters[i], iView, 51 + i, -240f + 160f * i, 100f, 140f, 120f);
 			tDrawer.correctCharacter = tLetters[i];
 			tDrawer.closeObject = Art("Drawer_" + tLetters[i] + "_open", tDrawer.transform, 0f, -20f, -1f);
 			tDrawer.openSE = tDrawer.closeSE = SEList.hikidashi;
 		}
-		GameObject tCover = Art("FallenCover", v, 0f, -120f, -1f);
+		GameObject tCover = Art("FallenCover", iView, 0f, -120f, -1f);
 		tCover.AddComponent<DrawerGimmickCorrect>();
 		item("PhotoLeft", tCover.transform, 55, 12, 0f, 0f);
 	}
 
-	private static void pillar(Transform v)
+	private static void pillar(Transform iView)
 	{
-		HaneGimmickManager tLock = watcher<HaneGimmickManager>("FeatherLock", v, 56, 0f, 220f, true);
+		HaneGimmickManager tLock = watcher<HaneGimmickManager>("FeatherLock", iView, 56, 0f, 220f, true);
 		foreach (string tSide in new[] { "Left", "Right" })
 		{
-			HanePanelSwitch tPanel = Obj("FeatherPanel" + tSide, v, tSide == "Left" ? -120f : 120f, 80f).AddComponent<HanePanelSwitch>();
+			HanePanelSwitch tPanel = Obj("FeatherPanel" + tSide, iView, tSide == "Left" ? -120f : 120f, 80f).AddComponent<HanePanelSwitch>();
 			tPanel.correctCharacter = tSide == "Left" ? "1" : "2";
 			tPanel.mHaneGimmickManager = tLock;
 			tPanel.tapButtonSE = SEList.switch1;
 			tPanel.button = Art("Feather" + tSide + "Lit", tPanel.transform, 0f, 0f, -2f);
 			Button<BRMenuButton>("Feather" + tSide, tPanel.transform, 0f, 0f, 140f, 140f);
 		}
-		item("BookA", box("PillarNiche", v, 57, 56, 0f, -80f), 59, 16, 0f, -120f);
-		item("DiamondStick", v, 60, 25, -240f, -200f);
-		blueFeather("BlueFeather1", v, 84, 240f, -200f);
+		item("BookA", box("PillarNiche", iView, 57, 56, 0f, -80f), 59, 16, 0f, -120f);
+		item("DiamondStick", iView, 60, 25, -240f, -200f);
+		blueFeather("BlueFeather1", iView, 84, 240f, -200f);
 	}
 
-	private static void safe(Transform v)
+	private static void safe(Transform iView)
 	{
-		Gimmick_PadlockWithPassword tLock = watcher<Gimmick_PadlockWithPassword>("PasswordLock", v, 97, 0f, 0f, true);
+		Gimmick_PadlockWithPassword tLock = watcher<Gimmick_PadlockWithPassword>("PasswordLock", iView, 97, 0f, 0f, true);
 		tLock.correctNumbers = new[] { 1, 4 };
 		Transform tNumbers = Obj("Numbers", tLock.transform, -240f, 0f).transform;
 		for (int i = 0; i < 10; i++)
@@ -139,31 +139,31 @@ public static class Level
 		}
 	}
 
-	private static void right(Transform v)
+	private static void right(Transform iView)
 	{
-		room(v, "right");
-		Gimmick_ChangeView_Deck2_back tToWindow = gimmick<Gimmick_ChangeView_Deck2_back>("ToWindow", v, 15, -240f, 220f);
+		room(iView, "right");
+		Gimmick_ChangeView_Deck2_back tToWindow = gimmick<Gimmick_ChangeView_Deck2_back>("ToWindow", iView, 15, -240f, 220f);
 		tToWindow.changeViewName = "MiddleLamella1_right_window";
 		watcher<Gimmick_Model_CheckGimmick>("PortholeDirtFar", tToWindow.transform, 16, 0f, 0f, true).keyGimmickID = 28;
 		watcher<Gimmick_Model_CheckGimmickOn>("PortholeMarksFar_2_3", tToWindow.transform, 17, 0f, 0f, true).keyGimmickID = 28;
-		item("MoonStick", v, 61, 19, -120f, 220f);
-		pinkFeather("PinkFeather2", v, 82, 120f, 220f);
-		Gimmick_Tap_Text tPoem = gimmick<Gimmick_Tap_Text>("Poem", v, 18, 240f, 220f);
+		item("MoonStick", iView, 61, 19, -120f, 220f);
+		pinkFeather("PinkFeather2", iView, 82, 120f, 220f);
+		Gimmick_Tap_Text tPoem = gimmick<Gimmick_Tap_Text>("Poem", iView, 18, 240f, 220f);
 		tPoem.text = "壁の詩：「柱の羽根を 左 左 左 左 右 左 右 と撫でよ」";
 		tPoem.oneTime = false;
 
-		item("Clock", v, 19, 1, -240f, 100f);
-		gimmick<Gimmick_WoodedBox>("WoodBox", v, 20, 0f, 100f);
-		Gimmick_GetItem_WithKeyItem tVent = gimmick<Gimmick_GetItem_WithKeyItem>("Vent", v, 21, 240f, 100f);
+		item("Clock", iView, 19, 1, -240f, 100f);
+		gimmick<Gimmick_WoodedBox>("WoodBox", iView, 20, 0f, 100f);
+		Gimmick_GetItem_WithKeyItem tVent = gimmick<Gimmick_GetItem_WithKeyItem>("Vent", iView, 21, 240f, 100f);
 		tVent.getItemID = 9;
 		tVent.keyItemID = "doraiba_kansei";
 		tVent.deleteKeyItem = true;
 		tVent.dontGetMessege = "ねじで留められた通気口だ。中に何か見える。";
 		tVent.getSE = SEList.driver_open_kubomi;
 
-		gimmick<Gimmick_OpenSubView>("DiscLock", v, 22, -240f, -40f).addViewStringID = "MiddleLamella1_right_disclock";
-		item("PhotoRight", box("DiscBox", v, 23, 27, 120f, -40f), 24, 13, 0f, -120f);
-		Gimmick_TappedOpenClose_UseItem tChest = gimmick<Gimmick_TappedOpenClose_UseItem>("Chest", v, 25, -240f, -160f);
+		gimmick<Gimmick_OpenSubView>("DiscLock", iView, 22, -240f, -40f).addViewStringID = "MiddleLamella1_right_disclock";
+		item("PhotoRight", box("DiscBox", iView, 23, 27, 120f, -40f), 24, 13, 0f, -120f);
+		Gimmick_TappedOpenClose_UseItem tChest = gimmick<Gimmick_TappedOpenClose_UseItem>("Chest", iView, 25, -240f, -160f);
 		tChest.checkItemID = 11;
 		tChest.lockSE = SEList.locked_door;
 		tChest.useItemSE = SEList.kagi_wo_akeru;
@@ -171,49 +171,49 @@ public static class Level
 		item("Remote", tChest.openObject.transform, 26, 15, 0f, -110f);
 	}
 
-	private static void window(Transform v)
+	private static void window(Transform iView)
 	{
-		GImmick_TapFinish tPorthole = gimmick<GImmick_TapFinish>("Porthole", v, 28, 0f, 130f, 200f, 200f);
+		GImmick_TapFinish tPorthole = gimmick<GImmick_TapFinish>("Porthole", iView, 28, 0f, 130f, 200f, 200f);
 		tPorthole.unFinishObject = Art("porthole_dirty", tPorthole.transform, 0f, 0f, -1f);
 		tPorthole.finishObject = Art("porthole_marks_2_3", tPorthole.transform, 0f, 0f, -1f);
-		item("MoonStick", v, 61, 23, -200f, -150f);
-		blueFeather("BlueFeather2", v, 85, 200f, -150f);
+		item("MoonStick", iView, 61, 23, -200f, -150f);
+		blueFeather("BlueFeather2", iView, 85, 200f, -150f);
 	}
 
-	private static void discLock(Transform v)
+	private static void discLock(Transform iView)
 	{
-		Gimmick_PadLockWithDisc tLock = watcher<Gimmick_PadLockWithDisc>("DiscPadlock", v, 27, 0f, 0f, true);
+		Gimmick_PadLockWithDisc tLock = watcher<Gimmick_PadLockWithDisc>("DiscPadlock", iView, 27, 0f, 0f, true);
 		tLock.correctNumbers = new[] { 2, 3 };
 		tLock.inputedNumbers = new InputDisc[] { disc("DiscLeft", tLock.transform, -130f), disc("DiscRight", tLock.transform, 130f) };
-		InputDiscSetButton tSet = part<InputDiscSetButton>("DiscSet", v, 0f, -150f, DOWN);
+		InputDiscSetButton tSet = part<InputDiscSetButton>("DiscSet", iView, 0f, -150f, DOWN);
 		tSet.mInputedHandler = tLock;
 		tSet.tapButtonSE = SEList.switch2;
 	}
 
-	private static void back(Transform v)
+	private static void back(Transform iView)
 	{
-		room(v, "back");
-		Gimmick_OneTime tCreak = watcher<Gimmick_OneTime>("Creak", v, 30, 0f, 0f);
+		room(iView, "back");
+		Gimmick_OneTime tCreak = watcher<Gimmick_OneTime>("Creak", iView, 30, 0f, 0f);
 		tCreak.awakeSE = SEList.SE_hanmokku;
-		Gimmick_ChangeView_MiddleLamella2_back tToHole = gimmick<Gimmick_ChangeView_MiddleLamella2_back>("ToHole", v, 29, -240f, 220f);
+		Gimmick_ChangeView_MiddleLamella2_back tToHole = gimmick<Gimmick_ChangeView_MiddleLamella2_back>("ToHole", iView, 29, -240f, 220f);
 		tToHole.changeViewName = "MiddleLamella1_back_hole";
 		tToHole.changeview_hole = Art("HoleShadow", tToHole.transform, 0f, 0f, -1f);
-		item("TriangleStick", v, 62, 20, -120f, 220f);
-		gimmick<Gimmick_OpenSubView>("NumberLock", v, 35, 120f, 220f).addViewStringID = "MiddleLamella1_back_diallock";
-		gimmick<Gimmick_ChangeView>("ToShelf", v, 38, 240f, 220f).changeViewName = "MiddleLamella1_back_shelf";
+		item("TriangleStick", iView, 62, 20, -120f, 220f);
+		gimmick<Gimmick_OpenSubView>("NumberLock", iView, 35, 120f, 220f).addViewStringID = "MiddleLamella1_back_diallock";
+		gimmick<Gimmick_ChangeView>("ToShelf", iView, 38, 240f, 220f).changeViewName = "MiddleLamella1_back_shelf";
 
-		Gimmick_GetItem_After tBottle = gimmick<Gimmick_GetItem_After>("Bottle", v, 31, -240f, 100f);
+		Gimmick_GetItem_After tBottle = gimmick<Gimmick_GetItem_After>("Bottle", iView, 31, -240f, 100f);
 		tBottle.getItemID = 7;
 		tBottle.gimmickID = 32;
 		tBottle.afterOpen = true;
-		Gimmick_OpenClose tCupboard = watcher<Gimmick_OpenClose>("Gimmick_032_OpneClose", v, 32, -120f, 100f, true);
+		Gimmick_OpenClose tCupboard = watcher<Gimmick_OpenClose>("Gimmick_032_OpneClose", iView, 32, -120f, 100f, true);
 		pictures(tCupboard, "CupboardOpen", "CupboardClosed");
-		item("Oil", box("Locker", v, 36, 46, 120f, 100f), 37, 8, 0f, -120f);
-		HondanaGimmick tShelf = Obj("Bookshelf", v, 240f, 100f).AddComponent<HondanaGimmick>();
+		item("Oil", box("Locker", iView, 36, 46, 120f, 100f), 37, 8, 0f, -120f);
+		HondanaGimmick tShelf = Obj("Bookshelf", iView, 240f, 100f).AddComponent<HondanaGimmick>();
 		tShelf.book = new[] { Art("shelf_book_a", tShelf.transform, -30f), Art("shelf_book_n", tShelf.transform), Art("shelf_book_g", tShelf.transform, 30f) };
-		item("StarStick", box("ShelfDrawerFar", v, 39, 64, 240f, -20f), 63, 22, 0f, -120f);
+		item("StarStick", box("ShelfDrawerFar", iView, 39, 64, 240f, -20f), 63, 22, 0f, -120f);
 
-		Gimmick_OpenClose_UseItems tScrews = gimmick<Gimmick_OpenClose_UseItems>("ScrewPanel", v, 33, -240f, -40f);
+		Gimmick_OpenClose_UseItems tScrews = gimmick<Gimmick_OpenClose_UseItems>("ScrewPanel", iView, 33, -240f, -40f);
 		tScrews.checkItemID = 4;
 		tScrews.checkItemID2 = 6;
 		tScrews.tappedComment = "ねじで留められたパネルだ。";
@@ -222,19 +222,19 @@ public static class Level
 		pictures(tScrews, "ScrewPanelOpen", "ScrewPanelClosed");
 		item("Handle", tScrews.openObject.transform, 34, 5, 0f, -120f);
 
-		watcher<Gimmick_Model_RandomGimmickAll>("Rats", v, 42, 0f, 0f).gimmickIds = new[] { 43, 44, 45 };
+		watcher<Gimmick_Model_RandomGimmickAll>("Rats", iView, 42, 0f, 0f).gimmickIds = new[] { 43, 44, 45 };
 		for (int i = 0; i < 3; i++)
 		{
-			gimmick<GImmick_TapDelete>("Rat" + (i + 1), v, 43 + i, -100f + 100f * i, i == 1 ? -270f : -150f, 80f, 80f).tapSE = SEList.SE_12;
+			gimmick<GImmick_TapDelete>("Rat" + (i + 1), iView, 43 + i, -100f + 100f * i, i == 1 ? -270f : -150f, 80f, 80f).tapSE = SEList.SE_12;
 		}
 	}
 
-	private static void numberLock(Transform v)
+	private static void numberLock(Transform iView)
 	{
-		Gimmick_PadLockWithNumbers tLock = watcher<Gimmick_PadLockWithNumbers>("NumberPadlock", v, 46, 0f, 0f, true);
+		Gimmick_PadLockWithNumbers tLock = watcher<Gimmick_PadLockWithNumbers>("NumberPadlock", iView, 46, 0f, 0f, true);
 		tLock.correctNumbers = new[] { 5, 2, 8 };
 		tLock.inputedNumbers = new InputNumber[] { dial<InputNumber>("Dial1", tLock.transform, -150f, 80f, 10), dial<PasswordInputNumber>("Dial2", tLock.transform, 0f, 80f, 10), dial<PasswordInputNumber>("Dial3", tLock.transform, 150f, 80f, 10) };
-		InputNumberSetButton tSet = Obj("SetButton", v, 0f, -180f).AddComponent<InputNumberSetButton>();
+		InputNumberSetButton tSet = Obj("SetButton", iView, 0f, -180f).AddComponent<InputNumberSetButton>();
 		tSet.mInputedHandler = tLock;
 		tSet.tapButtonSE = SEList.switch2;
 		PressedTapBehaviour tButton = Button<PressedTapBehaviour>("Button", tSet.transform, 0f, 0f, 160f, 100f);
@@ -242,36 +242,36 @@ public static class Level
 		tButton.pressedObject = Art("SetButtonDown", tButton.transform, 0f, 0f, -1f);
 	}
 
-	private static void hole(Transform v)
+	private static void hole(Transform iView)
 	{
-		Art("scratches_6_7", v, -150f, 200f, -1f);
-		gimmick<Gimmick_OpenSubView>("LeverLock", v, 47, 150f, 200f).addViewStringID = "MiddleLamella1_back_leverlock";
-		item("Frame", box("LeverBox", v, 48, 50, 150f, 60f), 49, 14, 0f, -120f);
-		item("TriangleStick", v, 62, 24, -150f, -60f);
-		blueFeather("BlueFeather3", v, 86, 0f, -200f);
+		Art("scratches_6_7", iView, -150f, 200f, -1f);
+		gimmick<Gimmick_OpenSubView>("LeverLock", iView, 47, 150f, 200f).addViewStringID = "MiddleLamella1_back_leverlock";
+		item("Frame", box("LeverBox", iView, 48, 50, 150f, 60f), 49, 14, 0f, -120f);
+		item("TriangleStick", iView, 62, 24, -150f, -60f);
+		blueFeather("BlueFeather3", iView, 86, 0f, -200f);
 	}
 
-	private static void leverLock(Transform v)
+	private static void leverLock(Transform iView)
 	{
-		Gimmick_PadLockWithNumbers tLock = watcher<Gimmick_PadLockWithNumbers>("LeverPadlock", v, 50, 0f, 0f, true);
+		Gimmick_PadLockWithNumbers tLock = watcher<Gimmick_PadLockWithNumbers>("LeverPadlock", iView, 50, 0f, 0f, true);
 		tLock.correctNumbers = new[] { 6, 7 };
 		PasswordInputNumberAround[] tDials = { dial<PasswordInputNumberAround>("LeverDial1", tLock.transform, -100f, 80f, 10), dial<PasswordInputNumberAround>("LeverDial2", tLock.transform, 100f, 80f, 10) };
 		tDials[1].isLast = true;
 		tLock.inputedNumbers = tDials;
-		InputNumberSetButtonMove tLever = part<InputNumberSetButtonMove>("Lever", v, 0f, -150f, DOWN);
+		InputNumberSetButtonMove tLever = part<InputNumberSetButtonMove>("Lever", iView, 0f, -150f, DOWN);
 		tLever.mInputedHandler = tLock;
 		tLever.tapButtonSE = SEList.switch2;
 		tLever.moveSwitch = Art("LeverHandle", tLever.transform, 60f, 7.5f, -1f);
 	}
 
-	private static void shelf(Transform v)
+	private static void shelf(Transform iView)
 	{
-		Gimmick_Entrance tLock = watcher<Gimmick_Entrance>("BookLock", v, 64, 0f, 230f, true);
+		Gimmick_Entrance tLock = watcher<Gimmick_Entrance>("BookLock", iView, 64, 0f, 230f, true);
 		PanelColor[] tColours = { PanelColor.A, PanelColor.N, PanelColor.G };
 		tLock.panelSwitchs = new PanelSwitch[tColours.Length];
 		for (int i = 0; i < tColours.Length; i++)
 		{
-			PanelSwitch tPanel = Obj("Panel" + tColours[i], v, -200f + 200f * i, 100f).AddComponent<PanelSwitch>();
+			PanelSwitch tPanel = Obj("Panel" + tColours[i], iView, -200f + 200f * i, 100f).AddComponent<PanelSwitch>();
 			tPanel.num = i;
 			tPanel.correctColor = tColours[i];
 			tPanel.mGimmick_Entrance = tLock;
@@ -280,59 +280,59 @@ public static class Level
 			Button<BRMenuButton>("Slot" + tColours[i], tPanel.transform, 0f, 0f, 140f, 160f);
 			tLock.panelSwitchs[i] = tPanel;
 		}
-		item("StarStick", box("ShelfDrawer", v, 65, 64, 0f, -100f), 63, 26, 0f, -120f);
+		item("StarStick", box("ShelfDrawer", iView, 65, 64, 0f, -100f), 63, 26, 0f, -120f);
 	}
 
-	private static void left(Transform v)
+	private static void left(Transform iView)
 	{
-		room(v, "left");
-		Gimmick_ChangeView_CheckItem tClockDoor = gimmick<Gimmick_ChangeView_CheckItem>("ClockDoor", v, 66, -240f, 220f);
+		room(iView, "left");
+		Gimmick_ChangeView_CheckItem tClockDoor = gimmick<Gimmick_ChangeView_CheckItem>("ClockDoor", iView, 66, -240f, 220f);
 		tClockDoor.changeViewName = "MiddleLamella1_left_clock";
 		tClockDoor.keyItemID = 2;
 		tClockDoor.tappedComment = "扉に時計の形のくぼみがある。";
-		Gimmick_TVController tTv = gimmick<Gimmick_TVController>("TV", v, 67, 0f, 220f, 160f, 120f);
+		Gimmick_TVController tTv = gimmick<Gimmick_TVController>("TV", iView, 67, 0f, 220f, 160f, 120f);
 		tTv.tv_switch = Obj("TvSwitch", tTv.transform).AddComponent<Switch>();
 		tTv.tv_switch.switch_On = Art("TvOn", tTv.tv_switch.transform, 0f, 0f, -1f);
 		tTv.screenLocator = Obj("TvScreen", tTv.transform, 0f, 0f, -2f).transform;
 		tTv.channelLocator = Obj("TvChannel", tTv.transform, 60f, 40f, -3f).transform;
 		tTv.inputedSE = SEList.switch1;
-		watcher<Gimmick_Model_CheckItem>("TvNoRemote", v, 69, 0f, 130f, true).keyItemID = 15;
-		Gimmick_Tap_Text tNote = gimmick<Gimmick_Tap_Text>("TvNote", v, 68, 140f, 220f);
+		watcher<Gimmick_Model_CheckItem>("TvNoRemote", iView, 69, 0f, 130f, true).keyItemID = 15;
+		Gimmick_Tap_Text tNote = gimmick<Gimmick_Tap_Text>("TvNote", iView, 68, 140f, 220f);
 		tNote.text = "メモ：「色の錠は、テレビのチャンネルの小さい順に色を押す」";
 		tNote.oneTime = false;
-		gimmick<Gimmick_OpenSubView>("ColourLock", v, 70, 240f, 220f).addViewStringID = "MiddleLamella1_left_colorlock";
-		item("BookN", box("ColourBox", v, 71, 77, 240f, 100f), 72, 17, 0f, -120f);
+		gimmick<Gimmick_OpenSubView>("ColourLock", iView, 70, 240f, 220f).addViewStringID = "MiddleLamella1_left_colorlock";
+		item("BookN", box("ColourBox", iView, 71, 77, 240f, 100f), 72, 17, 0f, -120f);
 
-		gimmick<Gimmick_ChangeView_DeleteItem>("ToHatch", v, 73, -240f, 100f).changeViewName = "MiddleLamella1_left_hatch";
-		Button<TapTypeBehaviour>("WallClock", Obj("WallClockFrame", v, -120f, 100f).AddComponent<ItemTokei>().transform, 0f, 0f, 100f, 100f);
-		Gimmick_TappedOpenClose tWardrobe = gimmick<Gimmick_TappedOpenClose>("Wardrobe", v, 74, -240f, -40f);
+		gimmick<Gimmick_ChangeView_DeleteItem>("ToHatch", iView, 73, -240f, 100f).changeViewName = "MiddleLamella1_left_hatch";
+		Button<TapTypeBehaviour>("WallClock", Obj("WallClockFrame", iView, -120f, 100f).AddComponent<ItemTokei>().transform, 0f, 0f, 100f, 100f);
+		Gimmick_TappedOpenClose tWardrobe = gimmick<Gimmick_TappedOpenClose>("Wardrobe", iView, 74, -240f, -40f);
 		pictures(tWardrobe, "WardrobeOpen", "WardrobeClosed");
 		tWardrobe.openSE = tWardrobe.closeSE = SEList.tana_hiraku;
 		gimmick<Gimmick_Tap_Text>("Diary", tWardrobe.openObject.transform, 96, 0f, -120f).text = "日記：「船長は大砲で壁を破り、海へ逃げたという」";
-		Gimmick_Pink_DoorButton tButton = gimmick<Gimmick_Pink_DoorButton>("PinkButton", v, 75, -100f, -180f);
+		Gimmick_Pink_DoorButton tButton = gimmick<Gimmick_Pink_DoorButton>("PinkButton", iView, 75, -100f, -180f);
 		pictures(tButton, "PinkButtonOn", "PinkButtonOff");
 		tButton.openSE = tButton.closeSE = SEList.switch2;
-		Gimmick_TappedOpenClose_CheckGimmick tCupboard = gimmick<Gimmick_TappedOpenClose_CheckGimmick>("PinkCupboard", v, 76, 120f, -100f);
+		Gimmick_TappedOpenClose_CheckGimmick tCupboard = gimmick<Gimmick_TappedOpenClose_CheckGimmick>("PinkCupboard", iView, 76, 120f, -100f);
 		tCupboard.checkGimmickID = 75;
 		tCupboard.lockSE = SEList.locked_door;
 		pictures(tCupboard, "PinkCupboardOpen", "PinkCupboardClosed");
 		pinkFeather("PinkFeather3", tCupboard.openObject.transform, 83, 0f, -120f);
 	}
 
-	private static void clock(Transform v)
+	private static void clock(Transform iView)
 	{
-		pictures(watcher<Gimmick_OpenClose_CheckItem>("ClockInRecess", v, 78, 0f, 220f), "clock_hands_3", "ClockRecessEmpty").checkItemID = 2;
-		Gimmick_PadLockWithNumbersTime tLock = watcher<Gimmick_PadLockWithNumbersTime>("TimeLock", v, 79, -150f, 20f, true);
+		pictures(watcher<Gimmick_OpenClose_CheckItem>("ClockInRecess", iView, 78, 0f, 220f), "clock_hands_3", "ClockRecessEmpty").checkItemID = 2;
+		Gimmick_PadLockWithNumbersTime tLock = watcher<Gimmick_PadLockWithNumbersTime>("TimeLock", iView, 79, -150f, 20f, true);
 		tLock.correctNumbers = new[] { 3 };
 		tLock.inputedNumbers = new InputNumber[] { dial<PasswordInputNumberTime>("Hour", tLock.transform, 0f, 0f, 12) };
 		tLock.closeDisplay = Art("TimeLockCover", tLock.transform, 0f, 0f, -3f);
 		tLock.finishSE = SEList.kagi_wo_akeru;
-		item("Shaft", box("ClockCabinet", v, 80, 79, 150f, 20f), 87, 4, 0f, -120f);
+		item("Shaft", box("ClockCabinet", iView, 80, 79, 150f, 20f), 87, 4, 0f, -120f);
 	}
 
-	private static void colourLock(Transform v)
+	private static void colourLock(Transform iView)
 	{
-		Gimmick_PadLockWithColor tLock = watcher<Gimmick_PadLockWithColor>("ColourPadlock", v, 77, 0f, 0f, true);
+		Gimmick_PadLockWithColor tLock = watcher<Gimmick_PadLockWithColor>("ColourPadlock", iView, 77, 0f, 0f, true);
 		tLock.correctNumbers = new[] { 1, 1, 1 };
 		string[] tColours = { "Red", "Blue", "Yellow" };
 		PasswordInputColor[] tButtons = new PasswordInputColor[tColours.Length];
@@ -344,21 +344,21 @@ public static class Level
 		}
 		tButtons[2].isLast = true;
 		tLock.inputedNumbers = tButtons;
-		InputColorSetButton tSet = part<InputColorSetButton>("ColourSet", v, 0f, -150f, DOWN);
+		InputColorSetButton tSet = part<InputColorSetButton>("ColourSet", iView, 0f, -150f, DOWN);
 		tSet.mInputedHandler = tLock;
 		tSet.tapButtonSE = SEList.switch2;
 	}
 
-	private static void hatch(Transform v)
+	private static void hatch(Transform iView)
 	{
-		Gimmick_Model_CheckGimmickAll tShut = watcher<Gimmick_Model_CheckGimmickAll>("LockBoard", v, 89, -150f, 230f);
+		Gimmick_Model_CheckGimmickAll tShut = watcher<Gimmick_Model_CheckGimmickAll>("LockBoard", iView, 89, -150f, 230f);
 		tShut.gimmickIds = LOCK_IDS;
 		Art("LocksShut", tShut.transform);
-		Gimmick_Model_CheckGimmickAllOff tOpen = watcher<Gimmick_Model_CheckGimmickAllOff>("LockBoardLit", v, 90, 150f, 230f);
+		Gimmick_Model_CheckGimmickAllOff tOpen = watcher<Gimmick_Model_CheckGimmickAllOff>("LockBoardLit", iView, 90, 150f, 230f);
 		tOpen.gimmickIds = LOCK_IDS;
 		Art("LocksOpen", tOpen.transform);
 
-		Gimmick_Hold3Entrance tHatch = watcher<Gimmick_Hold3Entrance>("Hatch", v, 88, 0f, -60f);
+		Gimmick_Hold3Entrance tHatch = watcher<Gimmick_Hold3Entrance>("Hatch", iView, 88, 0f, -60f);
 		tHatch.checkChangeViewName = "MiddleLamella1_left_hold";
 		tHatch.text = "鉄棒が抜け落ちてしまった。穴の形に合っていないようだ。";
 		pictures(tHatch, "HatchOpen", "HatchClosed");
@@ -368,7 +368,7 @@ public static class Level
 		for (int i = 0; i < tTypes.Length; i++)
 		{
 			string tShape = tTypes[i].ToString().Substring(0, 1) + tTypes[i].ToString().Substring(1).ToLower();
-			IronStickHole tHole = Obj(tShape + "HoleFrame", v, -225f + 150f * i, 100f).AddComponent<IronStickHole>();
+			IronStickHole tHole = Obj(tShape + "HoleFrame", iView, -225f + 150f * i, 100f).AddComponent<IronStickHole>();
 			tHole.ironStickType = tTypes[i];
 			tHole.gimmick_Hold3Entrance = tHatch;
 			tHole.ironStickSwitch = Obj(tShape + "Stick", tHole.transform).AddComponent<Switch>();
@@ -378,26 +378,26 @@ public static class Level
 		}
 	}
 
-	private static void hold(Transform v)
+	private static void hold(Transform iView)
 	{
-		Gimmick_UseItem_taihou tCannon = gimmick<Gimmick_UseItem_taihou>("Cannon", v, 91, -150f, -40f, 160f, 120f);
+		Gimmick_UseItem_taihou tCannon = gimmick<Gimmick_UseItem_taihou>("Cannon", iView, 91, -150f, -40f, 160f, 120f);
 		tCannon.useItemID = 10;
 		tCannon.tappedComment = "導火線のついた大砲だ。火があれば…";
 		tCannon.unUsedItemSE = SEList.SE_TapNoting;
 		tCannon.tapObj = Art("FuseMark", tCannon.transform, 0f, 0f, -1f);
-		tCannon.fuse = Art("Fuse", v, -150f, 40f, -1f);
-		tCannon.parentObj = v.gameObject;
-		tCannon.taihou = Art("Blast", v, -150f, -40f, -5f);
+		tCannon.fuse = Art("Fuse", iView, -150f, 40f, -1f);
+		tCannon.parentObj = iView.gameObject;
+		tCannon.taihou = Art("Blast", iView, -150f, -40f, -5f);
 		tCannon.taihou.AddComponent<TaihouEffect>();
 		tCannon.taihou.SetActive(false);
 
-		Gimmick_OpenClose_CheckGimmick tHull = gimmick<Gimmick_OpenClose_CheckGimmick>("Hull", v, 93, 150f, 150f, 160f, 100f, DOWN);
+		Gimmick_OpenClose_CheckGimmick tHull = gimmick<Gimmick_OpenClose_CheckGimmick>("Hull", iView, 93, 150f, 150f, 160f, 100f, DOWN);
 		tHull.checkGimmickID = 91;
 		tHull.lockSE = SEList.SE_TapNoting;
 		pictures(tHull, "HullHole", "HullIntact");
 		gimmick<Gimmick_ChangeScene>("ExitHole", tHull.openObject.transform, 94, 0f, -130f, 120f, 100f).changeScene = Scene.ENDING;
-		watcher<Gimmick_Destroy_CheckGimmick>("Barricade", v, 92, 150f, 150f, true).checkGimmickID = 91;
-		Gimmick_ChangeScene_UseItem tDoor = gimmick<Gimmick_ChangeScene_UseItem>("ExitDoor", v, 95, 150f, -180f, 140f, 120f);
+		watcher<Gimmick_Destroy_CheckGimmick>("Barricade", iView, 92, 150f, 150f, true).checkGimmickID = 91;
+		Gimmick_ChangeScene_UseItem tDoor = gimmick<Gimmick_ChangeScene_UseItem>("ExitDoor", iView, 95, 150f, -180f, 140f, 120f);
 		tDoor.keyItemStringID = "Lamp_refuel";
 		tDoor.changeScene = Scene.ENDING;
 	}
