@@ -103,6 +103,13 @@ public abstract class GameTest : IDisposable
 		}
 	}
 
+	/// <summary>Flicks down: it closes a window, or goes back from a close-up or sub view.</summary>
+	protected static void FlickDown()
+	{
+		Host.Flick(320f, 300f, 320f, 100f);
+		Host.Wait(1.5f);
+	}
+
 	/// <summary>Taps empty space: it closes a window, or goes back from a close-up.</summary>
 	protected static void TapBack()
 	{
@@ -124,6 +131,13 @@ public abstract class GameTest : IDisposable
 	protected static void Select(string iItem)
 	{
 		Host.Tap("ItemIcon_" + iItem + "(Clone)");
+	}
+
+	/// <summary>Selects the item and taps the object with it.</summary>
+	protected static void Use(string iItem, string iTarget)
+	{
+		Select(iItem);
+		Host.Tap(iTarget);
 	}
 
 	protected static string InSlot(int iSlotID)

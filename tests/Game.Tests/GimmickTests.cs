@@ -16,8 +16,7 @@ public class GimmickTests : GameTest
 		Assert.True(Shows("HullIntact"));
 
 		Give("Lamp_refuel");
-		Select("Lamp_refuel");
-		Host.Tap("Cannon");
+		Use("Lamp_refuel", "Cannon");
 		Assert.True(Shows("Blast") && !Shows("FuseMark"));
 		Host.Wait(0.5f);
 		Assert.True(Finished(91));
@@ -69,8 +68,7 @@ public class GimmickTests : GameTest
 		Enter("ToWindow");
 		Host.Tap("Porthole");
 		Assert.True(Shows("porthole_marks_2_3") && !Shows("porthole_dirty") && Finished(28));
-		Host.Flick(320f, 300f, 320f, 100f);
-		Host.Wait(1.5f);
+		FlickDown();
 		Assert.True(!Shows("PortholeDirtFar") && Shows("PortholeMarksFar_2_3"));
 	}
 
@@ -101,8 +99,7 @@ public class GimmickTests : GameTest
 		Assert.False(Shows("TvOn"));
 		Turn(2);
 		Give("Key_treasureBox");
-		Select("Key_treasureBox");
-		Host.Tap("Chest");
+		Use("Key_treasureBox", "Chest");
 		Host.Tap("Remote");
 		TapBack();
 		Turn(2);
@@ -110,8 +107,7 @@ public class GimmickTests : GameTest
 		Host.Tap("TV");
 		Assert.False(Shows("TvOn"));
 
-		Select("TVController");
-		Host.Tap("TV");
+		Use("TVController", "TV");
 		Assert.True(Shows("TvOn") && Shows("colour_red") && Shows("1(Clone)"));
 		Tap("TV", 5);
 		Assert.True(Shows("colour_blue") && Shows("6(Clone)"));
@@ -135,8 +131,7 @@ public class GimmickTests : GameTest
 		Assert.Equal(new[] { "Room_front_bright" }, tRooms.Where(Shows));
 
 		Give("doraiba_kansei");
-		Select("doraiba_kansei");
-		Host.Tap("Curtain");
+		Use("doraiba_kansei", "Curtain");
 		Assert.Equal(new[] { "Room_front_bright_curtain" }, tRooms.Where(Shows));
 		Assert.False(Shows("glow_digits_5_2_8"));
 		Host.Tap("LightSwitch");

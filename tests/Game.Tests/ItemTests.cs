@@ -47,8 +47,7 @@ public class ItemTests : GameTest
 		Host.Tap("Vent");
 		Assert.Equal("ねじで留められた通気口だ。中に何か見える。", Find<TextMesh>("Text").text.Replace("\n", string.Empty));
 		TapBack();
-		Select("doraiba_kansei");
-		Host.Tap("Vent");
+		Use("doraiba_kansei", "Vent");
 		Assert.Equal(1, Logged("PlaySE Sounds/driver_open_kubomi"));
 		Assert.Equal("Lamp", InSlot(3));
 		Assert.Equal("doraiba_kansei", InSlot(2));
@@ -198,14 +197,12 @@ public class ItemTests : GameTest
 		NewGame();
 		Give("denchi", "PhotoFrame");
 		Host.Tap("Nail");
-		Select("denchi");
-		Host.Tap("Nail");
+		Use("denchi", "Nail");
 		Assert.Equal(2, Logged("PlaySE Sounds/SE_TapNoting"));
 		Assert.Equal("壁に釘が打ってある。何か掛けられそうだ。", Find<TextMesh>("Text").text.Replace("\n", string.Empty));
 		Assert.False(Items.GetInstance().GetItem("denchi").isUsed());
 
-		Select("PhotoFrame");
-		Host.Tap("Nail");
+		Use("PhotoFrame", "Nail");
 		Assert.Equal(1, Logged("PlaySE Sounds/SE_3"));
 		Assert.True(Finished(11));
 		Assert.True(!Shows("Nail") && Shows("FrameOnWall"));
@@ -218,23 +215,20 @@ public class ItemTests : GameTest
 	{
 		NewGame();
 		Give("PhotoParts_Left", "doraiba_shin", "Key_treasureBox", "Lamp_refuel");
-		Select("PhotoParts_Left");
-		Host.Tap("PhotoStandLeft");
+		Use("PhotoParts_Left", "PhotoStandLeft");
 		Assert.True(Shows("photo_left_1"));
 
 		Turn(1);
 		Host.Tap("Chest");
 		Assert.Equal(1, Logged("PlaySE Sounds/locked_door"));
 		Assert.False(Shows("ChestOpen"));
-		Select("Key_treasureBox");
-		Host.Tap("Chest");
+		Use("Key_treasureBox", "Chest");
 		Assert.True(Shows("ChestOpen") && Shows("Remote"));
 		Host.Tap("Chest");
 		Assert.False(Shows("ChestOpen"));
 
 		Turn(1);
-		Select("doraiba_shin");
-		Host.Tap("ScrewPanel");
+		Use("doraiba_shin", "ScrewPanel");
 		Assert.True(Shows("ScrewPanelOpen") && Shows("Handle"));
 		Assert.Equal("doraiba_shin", Bar.getSelectedItem().getStringID());
 		Assert.Equal(new[] { "doraiba_shin", "Lamp_refuel", null }, new[] { InSlot(1), InSlot(2), InSlot(3) });
@@ -245,8 +239,7 @@ public class ItemTests : GameTest
 		Assert.True(Shows("photo_left_1"));
 		Host.Tap("DebugOpen");
 		Enter("DebugJump");
-		Select("Lamp_refuel");
-		Host.Tap("ExitDoor");
+		Use("Lamp_refuel", "ExitDoor");
 		Assert.True(WaitFor("Scene_Ending", 2f));
 	}
 }

@@ -14,12 +14,6 @@ public class LevelTests : GameTest
 		TapBack();
 	}
 
-	private static void Use(string iItem, string iTarget)
-	{
-		Select(iItem);
-		Host.Tap(iTarget);
-	}
-
 	/// <summary>Opens the first item's window, selects the second and taps the window's picture.</summary>
 	private static void Combine(string iWindowItem, string iSelectedItem)
 	{
@@ -28,15 +22,8 @@ public class LevelTests : GameTest
 		{
 			Select(iWindowItem);
 		}
-		Select(iSelectedItem);
-		Host.Tap(iWindowItem + "(Clone)");
+		Use(iSelectedItem, iWindowItem + "(Clone)");
 		TapBack();
-	}
-
-	private static void Down()
-	{
-		Host.Flick(320f, 300f, 320f, 100f);
-		Host.Wait(1.5f);
 	}
 
 	[Fact]
@@ -55,7 +42,7 @@ public class LevelTests : GameTest
 		Tap("Hour/Button", 3);
 		Host.Wait(1f);
 		Take("Shaft");
-		Down();
+		FlickDown();
 
 		Turn(3);
 		Use("doraiba_shin", "ScrewPanel");
@@ -102,13 +89,13 @@ public class LevelTests : GameTest
 		Tap("Drawer_T");
 		Host.Wait(1.2f);
 		Take("PhotoLeft");
-		Down();
+		FlickDown();
 		Use("PhotoParts_Left", "PhotoStandLeft");
 		Turn(1);
 		Enter("ToWindow");
 		Host.Tap("Porthole");
 		Assert.True(Shows("porthole_marks_2_3"));
-		Down();
+		FlickDown();
 		Host.Tap("DiscLock");
 		Tap("DiscLeft/Button", 2);
 		Tap("DiscRight/Button", 3);
@@ -127,7 +114,7 @@ public class LevelTests : GameTest
 		Tap("LeverDial2/Button", 7);
 		Host.Tap("Lever/Button");
 		Take("Frame");
-		Down();
+		FlickDown();
 		Turn(2);
 		Use("PhotoFrame", "Nail");
 		Host.Tap("Safe");
@@ -143,7 +130,7 @@ public class LevelTests : GameTest
 		}
 		Take("BookA");
 		Take("DiamondStick");
-		Down();
+		FlickDown();
 
 		Turn(2);
 		Enter("ToShelf");
@@ -153,7 +140,7 @@ public class LevelTests : GameTest
 		Take("StarStick");
 		ContinueGame();
 		Assert.True(Shows(View("back_shelf")) && Shows("book_g(Clone)") && Shows("ShelfDrawerOpen"));
-		Down();
+		FlickDown();
 		Take("TriangleStick");
 		Turn(3);
 		Take("MoonStick");

@@ -162,16 +162,14 @@ public class PuzzleTests : GameTest
 		Give("book_n", "book_a", "book_g");
 		Turn(2);
 		Enter("ToShelf");
-		Select("book_n");
-		Host.Tap("SlotA");
+		Use("book_n", "SlotA");
 		Assert.True(Shows("book_n(Clone)"));
 		Host.Tap("SlotA");
 		Assert.False(Shows("book_n(Clone)"));
 		Assert.Equal("book_n", InSlot(3));
 		foreach (string tBook in new[] { "a", "g", "n" })
 		{
-			Select("book_" + tBook);
-			Host.Tap("Slot" + tBook.ToUpper());
+			Use("book_" + tBook, "Slot" + tBook.ToUpper());
 		}
 		Assert.True(Finished(64));
 		Assert.True(Shows("ShelfDrawerOpen") && Shows("StarStick"));
@@ -194,8 +192,7 @@ public class PuzzleTests : GameTest
 		string[] tHoles = { "MoonHole", "TriangleHole", "StarHole", "DiamondHole" };
 		for (int i = 0; i < tHoles.Length; i++)
 		{
-			Select(tSticks[i]);
-			Host.Tap(tHoles[i]);
+			Use(tSticks[i], tHoles[i]);
 			Assert.Equal(i == 3, Shows("ChangeViewRange"));
 		}
 		Host.Tap("ChangeViewRange");
@@ -207,8 +204,7 @@ public class PuzzleTests : GameTest
 		tHoles = new[] { "MoonHole", "TriangleHole", "DiamondHole", "StarHole" };
 		for (int i = 0; i < tHoles.Length; i++)
 		{
-			Select(tSticks[i]);
-			Host.Tap(tHoles[i]);
+			Use(tSticks[i], tHoles[i]);
 		}
 		ContinueGame();
 		Assert.True(Shows("StarStickIn") && Shows("ChangeViewRange"));

@@ -68,8 +68,7 @@ public class SceneTests : GameTest
 		Host.Wait(1.5f);
 		Assert.True(Shows("View_MiddleLamella1_back_diallock(Clone)"));
 		Assert.True(Shows("guide_SwipeDown"));
-		Host.Flick(320f, 300f, 320f, 100f);
-		Host.Wait(1.5f);
+		FlickDown();
 		Assert.True(Shows(FRONT));
 		Assert.False(Shows("guide_SwipeDown"));
 	}

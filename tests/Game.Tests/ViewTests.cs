@@ -14,8 +14,7 @@ public class ViewTests : GameTest
 			Turn(tTurns);
 			Enter(tGimmick);
 			Assert.True(Shows(View(tView)), tGimmick);
-			Host.Flick(320f, 300f, 320f, 100f);
-			Host.Wait(1.5f);
+			FlickDown();
 			Assert.False(Shows(View(tView)), tGimmick);
 		}
 
