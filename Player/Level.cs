@@ -363,13 +363,13 @@ public static class Level
 		tHatch.text = "鉄棒が抜け落ちてしまった。穴の形に合っていないようだ。";
 		pictures(tHatch, "HatchOpen", "HatchClosed");
 		Button<TapTypeBehaviour>("ChangeViewRange", tHatch.openObject.transform, 0f, -90f, 200f, 100f);
-		IronStickHole.IronStickType[] tTypes = { IronStickHole.IronStickType.MOON, IronStickHole.IronStickType.TRIANGLE, IronStickHole.IronStickType.DIAMOND, IronStickHole.IronStickType.STAR };
-		tHatch.ironStickHoles = new IronStickHole[tTypes.Length];
-		for (int i = 0; i < tTypes.Length; i++)
+		string[] tShapes = { "Moon", "Triangle", "Diamond", "Star" };
+		tHatch.ironStickHoles = new IronStickHole[tShapes.Length];
+		for (int i = 0; i < tShapes.Length; i++)
 		{
-			string tShape = tTypes[i].ToString().Substring(0, 1) + tTypes[i].ToString().Substring(1).ToLower();
+			string tShape = tShapes[i];
 			IronStickHole tHole = Obj(tShape + "HoleFrame", iView, -225f + 150f * i, 100f).AddComponent<IronStickHole>();
-			tHole.ironStickType = tTypes[i];
+			tHole.ironStickType = (IronStickHole.IronStickType)i;
 			tHole.gimmick_Hold3Entrance = tHatch;
 			tHole.ironStickSwitch = Obj(tShape + "Stick", tHole.transform).AddComponent<Switch>();
 			tHole.ironStickSwitch.switch_On = Art(tShape + "StickIn", tHole.ironStickSwitch.transform, 0f, 0f, -2f);
