@@ -160,6 +160,8 @@ public static class Level
 		tVent.deleteKeyItem = true;
 		tVent.dontGetMessege = "ねじで留められた通気口だ。中に何か見える。";
 		tVent.getSE = SEList.driver_open_kubomi;
+		tVent.ungetSE = SEList.SE_TapNoting;
+		tVent.getItemSE = SEList.item_get;
 
 		gimmick<Gimmick_OpenSubView>("DiscLock", iView, 22, -240f, -40f).addViewStringID = "MiddleLamella1_right_disclock";
 		item("PhotoRight", box("DiscBox", iView, 23, 27, 120f, -40f), 24, 13, 0f, -120f);
@@ -204,6 +206,7 @@ public static class Level
 
 		Gimmick_GetItem_After tBottle = gimmick<Gimmick_GetItem_After>("Bottle", iView, 31, -240f, 100f);
 		tBottle.getItemID = 7;
+		tBottle.getItemSE = SEList.item_get;
 		tBottle.gimmickID = 32;
 		tBottle.afterOpen = true;
 		Gimmick_OpenClose tCupboard = watcher<Gimmick_OpenClose>("Gimmick_032_OpneClose", iView, 32, -120f, 100f, true);
@@ -290,6 +293,7 @@ public static class Level
 		tClockDoor.changeViewName = "MiddleLamella1_left_clock";
 		tClockDoor.keyItemID = 2;
 		tClockDoor.tappedComment = "扉に時計の形のくぼみがある。";
+		tClockDoor.itemUseComment = "時計をくぼみにはめると、扉が開いた。";
 		Gimmick_TVController tTv = gimmick<Gimmick_TVController>("TV", iView, 67, 0f, 220f, 160f, 120f);
 		tTv.tv_switch = Obj("TvSwitch", tTv.transform).AddComponent<Switch>();
 		tTv.tv_switch.switch_On = Art("TvOn", tTv.tv_switch.transform, 0f, 0f, -1f);
@@ -358,23 +362,29 @@ public static class Level
 		tOpen.gimmickIds = LOCK_IDS;
 		Art("LocksOpen", tOpen.transform);
 
-		Gimmick_Hold3Entrance tHatch = watcher<Gimmick_Hold3Entrance>("Hatch", iView, 88, 0f, -60f);
-		tHatch.checkChangeViewName = "MiddleLamella1_left_hold";
-		tHatch.text = "鉄棒が抜け落ちてしまった。穴の形に合っていないようだ。";
-		pictures(tHatch, "HatchOpen", "HatchClosed");
-		Button<TapTypeBehaviour>("ChangeViewRange", tHatch.openObject.transform, 0f, -90f, 200f, 100f);
+		// The holes and their switches come first: a switch starts off in its Awake, before the hatch sets up the holes' saved sticks.
 		string[] tShapes = { "Moon", "Triangle", "Diamond", "Star" };
-		tHatch.ironStickHoles = new IronStickHole[tShapes.Length];
+		IronStickHole[] tHoles = new IronStickHole[tShapes.Length];
 		for (int i = 0; i < tShapes.Length; i++)
 		{
 			string tShape = tShapes[i];
 			IronStickHole tHole = Obj(tShape + "HoleFrame", iView, -225f + 150f * i, 100f).AddComponent<IronStickHole>();
 			tHole.ironStickType = (IronStickHole.IronStickType)i;
-			tHole.gimmick_Hold3Entrance = tHatch;
 			tHole.ironStickSwitch = Obj(tShape + "Stick", tHole.transform).AddComponent<Switch>();
 			tHole.ironStickSwitch.switch_On = Art(tShape + "StickIn", tHole.ironStickSwitch.transform, 0f, 0f, -2f);
 			Button<BRMenuButton>(tShape + "Hole", tHole.transform, 0f, 0f, 120f, 120f);
-			tHatch.ironStickHoles[i] = tHole;
+			tHoles[i] = tHole;
+		}
+
+		Gimmick_Hold3Entrance tHatch = watcher<Gimmick_Hold3Entrance>("Hatch", iView, 88, 0f, -60f);
+		tHatch.checkChangeViewName = "MiddleLamella1_left_hold";
+		tHatch.text = "鉄棒が抜け落ちてしまった。穴の形に合っていないようだ。";
+		pictures(tHatch, "HatchOpen", "HatchClosed");
+		Button<TapTypeBehaviour>("ChangeViewRange", tHatch.openObject.transform, 0f, -90f, 200f, 100f);
+		tHatch.ironStickHoles = tHoles;
+		foreach (IronStickHole tHole in tHoles)
+		{
+			tHole.gimmick_Hold3Entrance = tHatch;
 		}
 	}
 
@@ -426,7 +436,9 @@ public static class Level
 
 	private static void item(string iName, Transform iParent, int iID, int iItemID, float iX, float iY)
 	{
-		gimmick<Gimmick_GetItem>(iName, iParent, iID, iX, iY, 80f, 80f).getItemID = iItemID;
+		Gimmick_GetItem tItem = gimmick<Gimmick_GetItem>(iName, iParent, iID, iX, iY, 80f, 80f);
+		tItem.getItemID = iItemID;
+		tItem.getItemSE = SEList.item_get;
 	}
 
 	private static T pictures<T>(T iGimmick, string iOpen, string iClose) where T : Gimmick_OpenClose

@@ -39,6 +39,7 @@ public class GimmickManager : SingletonMonoBehaviour<GimmickManager>
 	public bool isSelectedKeyItem(Item iKeyItem, bool iIsKeyItemDelete)
 	{
 		if(!isMenuItemSlotSelectedItem(iKeyItem)) { return false; }
+		if(!iIsKeyItemDelete) { return true; }
 		
 		return mMenu_ItemSlot.useSelectItem();
 	}

@@ -40,9 +40,9 @@ public class Gimmick_ChangeView_CheckItem : Gimmick_ChangeView
 			}
 			else
 			{
-				if(tappedComment != string.Empty)
+				if(itemUseComment != string.Empty)
 				{
-					SingletonMonoBehaviour<UIWindowManager>.GetInstance().openTextWindow(this.gameObject, tappedComment);
+					SingletonMonoBehaviour<UIWindowManager>.GetInstance().openTextWindow(this.gameObject, itemUseComment);
 				}
 			}
 		}

@@ -41,7 +41,7 @@ public class Gimmick_GetItem : GimmickController_Base
 	protected virtual void itemGet()
 
 	{
-		SingletonMonoBehaviour<SoundManager>.GetInstance().PlaySE(SEList.item_get);
+		SingletonMonoBehaviour<SoundManager>.GetInstance().PlaySE(getItemSE);
 		
 		Item aItem = SingletonMonoBehaviour<Items>.GetInstance().GetItem(getItemID);
 		

@@ -33,6 +33,9 @@ public class Gimmick_PadlockWithPassword : GimmickController_Base
 	
 	private	void	lockCheck()
 	{
+		if( isFinish() ) {
+			return;
+		}
 		if( checkAnswer() ) {
 			SingletonMonoBehaviour<Gimmicks>.GetInstance().GetGimmick( id ).setFinish( true );
 			

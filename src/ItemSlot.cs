@@ -79,6 +79,12 @@ public class ItemSlot : MonoBehaviour, IIdentifiable<int>
 
 		// Placing an item is what unlocks it, which Item.use requires later.
 		iItem.setUnLock(true);
+
+		// A forced placement takes the old icon away first, without using its item.
+		if (getItem() != null)
+		{
+			removeItem(false);
+		}
 		
 		setItemIcon(iItem);
 
@@ -101,7 +107,10 @@ public class ItemSlot : MonoBehaviour, IIdentifiable<int>
 			tItem.use();//一度使用する
 		}
 
-		Object.Destroy(mIcon.gameObject);
+		if (mIcon != null)
+		{
+			Object.Destroy(mIcon.gameObject);
+		}
 		mIcon = null;
 		usedBlind.gameObject.SetActive(false);
 	}

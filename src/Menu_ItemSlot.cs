@@ -435,6 +435,8 @@ public class Menu_ItemSlot : BRMenu, ISaveLoad
 
 	private void OnDestroy()
 	{
+		// A duplicate removed in Awake leaves the live menu's registration alone.
+		if( sInstance != this ) return;
 		var saveData = SaveData.GetInstance();
 		if( saveData ) saveData.removeRegister( SAVE_KEY );
 	}

@@ -62,6 +62,7 @@ public class Switch : MonoBehaviour
 	private void Awake()
 	{
 		mSoundManager = SoundManager.GetInstance();
+		setSwitch(!startOFF);
 	}
 	#endregion
 }

@@ -240,6 +240,7 @@ public class ItemTests : GameTest
 		Host.Tap("DebugOpen");
 		Enter("DebugJump");
 		Use("Lamp_refuel", "ExitDoor");
+		Assert.False(Items.GetInstance().GetItem("Lamp_refuel").isUsed());
 		Assert.True(WaitFor("Scene_Ending", 2f));
 	}
 }

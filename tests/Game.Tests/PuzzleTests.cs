@@ -69,6 +69,7 @@ public class PuzzleTests : GameTest
 		Give("PhotoParts_Left", "PhotoFrame");
 		Host.Tap("Safe");
 		Host.Wait(0.1f);
+		Assert.False(Shows("On"));
 		Tap("Number_002");
 		Tap("Number_004");
 		Tap("Number_001");

@@ -56,6 +56,7 @@ public class ViewTests : GameTest
 		Select("tokei_ari");
 		Enter("ClockDoor");
 		Assert.True(Shows(View("left_clock")) && Shows("clock_hands_3"));
+		Assert.Equal("時計をくぼみにはめると、扉が開いた。", Find<TextMesh>("Text").text.Replace("\n", string.Empty));
 		Assert.Null(InSlot(1));
 		TapBack();
 		TapBack();
