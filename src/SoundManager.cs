@@ -246,7 +246,7 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
 
 			if (iSEName == SEList.se_jingle || iSEName == SEList.hane_get) {
 				//ミニゲーム開始直後のジングル音ならBGMを一瞬垂れ流してジングルを鳴らす
-				if (mCurrentBGMPlayer != null && GameObject.Find ("BGM_002(Clone)") != null) {
+				if (mCurrentBGMPlayer != null && PlayerPrefs.GetInt("ISBGM", 1) == 1 && GameObject.Find ("BGM_002(Clone)") != null) {
 					mCurrentBGMPlayer.setVolume (0.1f);
 					Invoke ("fadeInBGM", aClip.length);
 				}

@@ -176,12 +176,14 @@ public class TextBox : BR_RectArea {
 			else {
 				// Example with area 5 and letters 2 wide: for "abc", a and b fit (width 4), c
 				// would make 6, so c starts a new line and the width resets to 2. The two listed
-				// punctuation marks stay on the current line and the break goes after them.
-				curWidth		= charSize;
+				// punctuation marks stay on the current line and the break goes after them, so the
+				// new line starts empty.
 				// 句読点は文字の縦に付く
 				if(str.ToString() == "。" || str.ToString() == "、") {
+					curWidth	= 0.0f;
 					retText	= retText + str + "\n";
 				} else {
+					curWidth	= charSize;
 					retText	= retText + "\n" + str;
 				}
 			}

@@ -51,9 +51,9 @@ public class TextWindow : UIWindow {
             if ( string.IsNullOrEmpty( www.error ) ) {
 
                 var assetBundle = www.assetBundle;
-                Instantiate( assetBundle.Load( fileName, typeof( GameObject ) ) as GameObject );
+                GameObject textObject = Instantiate( assetBundle.Load( fileName, typeof( GameObject ) ) as GameObject ) as GameObject;
 
-                text = assetBundle.Load( fileName, typeof( TextMesh ) ) as TextMesh;
+                text = textObject.GetComponent< TextMesh >();
                 text.text = aText;
 
                 textBox.draw( text.text, LINE_CHANGE_TYPE.ONE_CHAR );

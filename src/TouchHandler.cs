@@ -88,7 +88,7 @@ public class TouchHandler : SingletonMonoBehaviour<TouchHandler> {
 				if(tap != null) {
 					// A release on the same object that was pressed counts as a tap; a release
 					// over a different object sends TapUp to that object instead.
-					if(mTauchStart == obj.transform) {
+					if(mTauchStart == hit.transform) {
 						tap.Tapped(ref hit);
 					} else {
 						tap.TapUp(ref hit);

@@ -52,7 +52,7 @@ public class UIWindow : MonoBehaviour {
 
     public virtual void open( GameObject iResumeObject, ResponseType iReactionType, Vector3 iPosition, float iTime, string iText = "" ) {
 
-        this.open( iResumeObject, iReactionType, iPosition, iPosition, iTime, string.Empty );        
+        this.open( iResumeObject, iReactionType, iPosition, iPosition, iTime, iText );        
     }
 
     public virtual void open( GameObject iResumeObject, ResponseType iReactionType, Vector3 iFrom, Vector3 iTo, float iTime, string iText = "" ) {

@@ -429,7 +429,7 @@ public class Viewer : SingletonMonoBehaviour<Viewer>
 
 		// 真後ろに持っていく。
 		mChangeViewController.transform.Translate(
-			mChangeViewController.transform.localPosition.x,
+			0,
 			0,
 			-100
 		);
@@ -445,13 +445,14 @@ public class Viewer : SingletonMonoBehaviour<Viewer>
 	private void fadeOut()
 	{
 
-		// ビューを作成する。
-		createChangeViewController();
+		// ビューを作成する。閉じる時は表示しているビューだけをフェードアウトさせます。
+		if (!isState(ViewerState.CLOSING))
+			createChangeViewController();
 
 		if (mChangeViewController) {
 			// 真後ろに持っていく。
 			mChangeViewController.transform.Translate(
-				mChangeViewController.transform.localPosition.x,
+				0,
 				0,
 				-100
 			);
