@@ -39,7 +39,7 @@ public class Gimmick_GetItem_WithKeyItem : Gimmick_GetItem {
 		}
 		else
 		{	
-			SingletonMonoBehaviour<SoundManager>.GetInstance().PlaySE(ungetSE);
+			playSE(ungetSE);
 			if(dontGetMessege != string.Empty)
 			{
 				SingletonMonoBehaviour<UIWindowManager>.GetInstance().openTextWindow(this.gameObject, dontGetMessege);
