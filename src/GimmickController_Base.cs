@@ -56,12 +56,12 @@ public abstract class GimmickController_Base : ButtonGroup, IIdentifiable<int>
 	{
 		if(iKeyItem == null) { return false; }
 		
-		Item selectedItem = Menu_ItemSlot.getInstamce().getSelectedItem();
+		Item selectedItem = Menu_ItemSlot.getInstance().getSelectedItem();
 		if(selectedItem == null || selectedItem != iKeyItem) { return false; }
 		
 		if(iIsKeyItemDelete)
 		{				
-			Menu_ItemSlot menuItemSlot = Menu_ItemSlot.getInstamce();
+			Menu_ItemSlot menuItemSlot = Menu_ItemSlot.getInstance();
 			
 			menuItemSlot.releaseSelectSlot();
 			menuItemSlot.removeItem(iKeyItem);
@@ -91,7 +91,7 @@ public abstract class GimmickController_Base : ButtonGroup, IIdentifiable<int>
 	/// </summary>
 	protected void releaseItemslot(string iItemID)
 	{
-		Menu_ItemSlot menuItemSlot = Menu_ItemSlot.getInstamce();
+		Menu_ItemSlot menuItemSlot = Menu_ItemSlot.getInstance();
 		
 		menuItemSlot.releaseSelectSlot();
 		menuItemSlot.removeItem (iItemID);

@@ -46,7 +46,7 @@ public class GimmickManager : SingletonMonoBehaviour<GimmickManager>
 	
 	private bool isMenuItemSlotSelectedItem(Item iItem)
 	{
-		if(!mMenu_ItemSlot) { mMenu_ItemSlot = Menu_ItemSlot.getInstamce(); }
+		if(!mMenu_ItemSlot) { mMenu_ItemSlot = Menu_ItemSlot.getInstance(); }
 		return mMenu_ItemSlot.isSelectedItem(iItem);
 	}
 	

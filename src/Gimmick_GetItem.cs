@@ -45,7 +45,7 @@ public class Gimmick_GetItem : GimmickController_Base
 		
 		Item aItem = SingletonMonoBehaviour<Items>.GetInstance().GetItem(getItemID);
 		
-		Menu_ItemSlot.getInstamce().addItem(aItem);
+		Menu_ItemSlot.getInstance().addItem(aItem);
 		
 		mGimmick.setFinish(true);
 		

@@ -37,7 +37,7 @@ public class Gimmick_TVController : GimmickController_Base
 	{
 		base.Tapped( iTapBehaviour );
 		
-		Item tItem = Menu_ItemSlot.getInstamce().getSelectedItem();
+		Item tItem = Menu_ItemSlot.getInstance().getSelectedItem();
 		
 		if( (tItem == null) || (tItem.getStringID() != TV_CONTOLLER_ID) )
 		{

@@ -205,7 +205,7 @@ public class IronStickHole : BRMenu, ISaveLoad
 	/// </summary>
 	public void setup()
 	{
-		mMenu_ItemSlot = Menu_ItemSlot.getInstamce();
+		mMenu_ItemSlot = Menu_ItemSlot.getInstance();
 
 
 		// Uses the same key format as save and load, so this hole's registration, load and

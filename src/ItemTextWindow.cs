@@ -116,7 +116,7 @@ public class ItemTextWindow : UIWindow
 		transform.position = mUI_RootLocator;
 		// The position is set before the parent, and assigning Transform.parent keeps the world
 		// position, so the pop-up stays at the root position.
-		transform.parent = Menu_ItemWindow.getInstamce().transform;
+		transform.parent = Menu_ItemWindow.getInstance().transform;
 	}
 
 	/// <summary>

@@ -66,7 +66,7 @@ public class ItemWindow : UIWindow
 	{
 		// Looks up the slot that holds iItem; a null result closes the window in place with zero
 		// time.
-		ItemSlot tSlot = Menu_ItemSlot.getInstamce().getItemSlot(iItem);
+		ItemSlot tSlot = Menu_ItemSlot.getInstance().getItemSlot(iItem);
 		if (tSlot == null)
 		{
 			base.close(transform.position, transform.position, 0f);

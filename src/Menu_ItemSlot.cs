@@ -76,7 +76,7 @@ public class Menu_ItemSlot : BRMenu, ISaveLoad
 		}
 	}
 
-	public static Menu_ItemSlot getInstamce()
+	public static Menu_ItemSlot getInstance()
 	{
 		return sInstance;
 	}

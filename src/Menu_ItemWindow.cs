@@ -14,7 +14,7 @@ public class Menu_ItemWindow : BRMenu
 
 	// Methods
 
-	public static Menu_ItemWindow getInstamce()
+	public static Menu_ItemWindow getInstance()
 	{
 		return sInstance;
 	}
@@ -147,7 +147,7 @@ public class Menu_ItemWindow : BRMenu
 		return;
 		
 		mItems           =  Items.GetInstance();
-		mMenu_ItemSlot   =  Menu_ItemSlot.getInstamce();
+		mMenu_ItemSlot   =  Menu_ItemSlot.getInstance();
 		mUIWindouManager = UIWindowManager.GetInstance();
 	}
 	

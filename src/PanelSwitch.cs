@@ -216,7 +216,7 @@ public class PanelSwitch : BRMenu, ISaveLoad
 	#region Awake/Destroy
 	private void	Awake()
 	{
-		mMenu_ItemSlot = Menu_ItemSlot.getInstamce();
+		mMenu_ItemSlot = Menu_ItemSlot.getInstance();
 		
 		string saveKey = SAVE_KEY_FORMAT + correctColor;
 		SaveData.GetInstance().addRegister(saveKey, this);

@@ -35,7 +35,7 @@ public abstract class GameTest : IDisposable
 
 	protected static Menu_ItemSlot Bar
 	{
-		get { return Menu_ItemSlot.getInstamce(); }
+		get { return Menu_ItemSlot.getInstance(); }
 	}
 
 	/// <summary>A new game in the main scene, in the front view, with the swipe guide and the opening text tapped away.</summary>

@@ -53,20 +53,20 @@ public class RoutingTests : GameTest
 		Host.Wait(0.5f);
 		Assert.Equal(1f, Menu_ItemSlotScroller()._floatIndex);
 		Assert.True(tLeft.enabled && tRight.enabled);
-		Assert.Equal(-215f, Menu_ItemSlot.getInstamce().getItemSlot(7).transform.position.x);
+		Assert.Equal(-215f, Menu_ItemSlot.getInstance().getItemSlot(7).transform.position.x);
 	}
 
 	[Fact]
 	public void ATapOnTheItemBarWhileItMovesIsIgnored()
 	{
 		Host.Start("MAIN");
-		Menu_ItemSlot.getInstamce().addItem("denchi");
+		Menu_ItemSlot.getInstance().addItem("denchi");
 		Host.Flick(300f, 60f, 100f, 60f);
 		Host.Click(55f, 60f);
-		Assert.Null(Menu_ItemSlot.getInstamce().getSelectedItem());
+		Assert.Null(Menu_ItemSlot.getInstance().getSelectedItem());
 		Host.Wait(0.5f);
 		Host.Click(55f, 60f);
-		Assert.Equal("denchi", Menu_ItemSlot.getInstamce().getSelectedItem().getStringID());
+		Assert.Equal("denchi", Menu_ItemSlot.getInstance().getSelectedItem().getStringID());
 	}
 
 	private static SpriteScroller2 Menu_ItemSlotScroller()

@@ -150,12 +150,12 @@ public class SceneTests : GameTest
 	public void FillingSlotTwentyMarksTheGoodEndOnce()
 	{
 		Host.Start("MAIN");
-		Menu_ItemSlot.getInstamce().addItem("denchi", 20);
+		Menu_ItemSlot.getInstance().addItem("denchi", 20);
 		Assert.False(TransitionManager.GetInstance().isBadEnd());
 		Host.Wait(1.6f);
 		Assert.Equal(1, Logged("PlaySE Sounds/SE_good_end"));
-		Menu_ItemSlot.getInstamce().removeItem(20);
-		Menu_ItemSlot.getInstamce().addItem("Lamp", 20);
+		Menu_ItemSlot.getInstance().removeItem(20);
+		Menu_ItemSlot.getInstance().addItem("Lamp", 20);
 		Host.Wait(1.6f);
 		Assert.Equal(1, Logged("PlaySE Sounds/SE_good_end"));
 	}
