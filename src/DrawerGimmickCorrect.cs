@@ -4,7 +4,7 @@ public class DrawerGimmickCorrect : MonoBehaviour
 {	
 	private DrawerGimmickManager mDrawerGimmickManager;
 	
-	public void udpateStatus()
+	public void updateStatus()
 	{	
 		gameObject.SetActive(mDrawerGimmickManager.isFinish() );
 		
@@ -19,6 +19,6 @@ public class DrawerGimmickCorrect : MonoBehaviour
 		mDrawerGimmickManager = SingletonMonoBehaviour<DrawerGimmickManager>.GetInstance();
 		mDrawerGimmickManager.setBarredLockKey(this);
 		
-		udpateStatus();
+		updateStatus();
 	}
 }

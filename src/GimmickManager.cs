@@ -10,12 +10,12 @@ public class GimmickManager : SingletonMonoBehaviour<GimmickManager>
 {
 		
 	[Serializable]
-	private class GimmickControllerDictionay : IIdentifiableDictionary<int, GimmickController_Base>
+	private class GimmickControllerDictionary : IIdentifiableDictionary<int, GimmickController_Base>
 	{
-		public GimmickControllerDictionay(GimmickController_Base iGimmickController, int iInvalID) : base(iGimmickController, iInvalID) { }
+		public GimmickControllerDictionary(GimmickController_Base iGimmickController, int iInvalID) : base(iGimmickController, iInvalID) { }
 	}
 	
-	private GimmickManager.GimmickControllerDictionay mGimmickControllers;	//!< ギミックコントローラの一覧.
+	private GimmickManager.GimmickControllerDictionary mGimmickControllers;	//!< ギミックコントローラの一覧.
 	private Menu_ItemSlot mMenu_ItemSlot;									//!< メニューのアイテム管理クラス.
 	private Items mItems;													//!< アイテム管理クラス.
 	private Gimmick mGimmicks;												//!< ギミック管理クラス.
@@ -99,7 +99,7 @@ public class GimmickManager : SingletonMonoBehaviour<GimmickManager>
 
 	protected override void Initialize()
 	{
-		mGimmickControllers = new GimmickControllerDictionay(null, 0);
+		mGimmickControllers = new GimmickControllerDictionary(null, 0);
 		
 		mItems = SingletonMonoBehaviour<Items>.GetInstance();
 	}

@@ -18,7 +18,7 @@ public class Gimmick_Entrance : GimmickController_Base {
 	/// </summary>
 	public void onInputPanel()
 	{
-		if(!isAnsewer())
+		if(!isAnswer())
 		{
 			return;
 		}
@@ -31,7 +31,7 @@ public class Gimmick_Entrance : GimmickController_Base {
 		SingletonMonoBehaviour<Gimmicks>.GetInstance().GetGimmick(id).setFinish(true);
 	}
 
-	private bool isAnsewer()
+	private bool isAnswer()
 	{
 		foreach (PanelSwitch aPanel in panelSwitchs)
 		{

@@ -23,14 +23,14 @@ public class Gimmick_GetItem_WithKeyItem : Gimmick_GetItem {
 
 	protected override void itemGet ()
 	{
-		if(isKeyItemSeleted())
+		if(isKeyItemSelected())
 		{
 			SingletonMonoBehaviour<SoundManager>.GetInstance().PlaySE(getSE);
 			base.itemGet();
 		}
 	}
 	
-	private bool isKeyItemSeleted()
+	private bool isKeyItemSelected()
 	{
 		GimmickManager aGimmickManager = SingletonMonoBehaviour<GimmickManager>.GetInstance(); 
 		if(aGimmickManager.isSelectedKeyItem(keyItemID,deleteKeyItem))

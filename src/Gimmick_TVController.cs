@@ -2,11 +2,11 @@ using UnityEngine;
 
 public class Gimmick_TVController : GimmickController_Base
 {
-	private		const		string		TV_CONTOLLER_ID				= "TVController";
+	private		const		string		TV_CONTROLLER_ID				= "TVController";
 
-	private		const		string		RESOUCE_SCREEN_PATH_FORMAT	= "Gimmicks/TVScreen/TVScreen_";
+	private		const		string		RESOURCE_SCREEN_PATH_FORMAT	= "Gimmicks/TVScreen/TVScreen_";
 
-	private		const		string		RESOUCE_NUMBER_PATH_FORMAT	= "Gimmicks/TVScreen/Numbers/";
+	private		const		string		RESOURCE_NUMBER_PATH_FORMAT	= "Gimmicks/TVScreen/Numbers/";
 
 	private		const		int			CORRECT_NUMBER_RED			= 1;
 	private		const		int			CORRECT_NUMBER_BLUE			= 6;
@@ -27,7 +27,7 @@ public class Gimmick_TVController : GimmickController_Base
 	{
 		return tv_switch.isSwitch();
 	}
-	private	void	setSitch( bool iIs )
+	private	void	setSwitch( bool iIs )
 	{
 		tv_switch.setSwitch( iIs );
 	}
@@ -39,17 +39,17 @@ public class Gimmick_TVController : GimmickController_Base
 		
 		Item tItem = Menu_ItemSlot.getInstance().getSelectedItem();
 		
-		if( (tItem == null) || (tItem.getStringID() != TV_CONTOLLER_ID) )
+		if( (tItem == null) || (tItem.getStringID() != TV_CONTROLLER_ID) )
 		{
 			return;
 		}
 
 
 		if( getSwitch() ) {
-			incrementmChannel();
+			incrementChannel();
 		}
 		else {
-			setSitch( true );
+			setSwitch( true );
 		}
 
 		updateStatus();
@@ -70,13 +70,13 @@ public class Gimmick_TVController : GimmickController_Base
 		case CORRECT_NUMBER_BLUE:
 		case CORRECT_NUMBER_YELLOW:
 			{
-				path = RESOUCE_SCREEN_PATH_FORMAT + mChannel;
+				path = RESOURCE_SCREEN_PATH_FORMAT + mChannel;
 			}
 			break;
 
 		default:
 			{
-				path = RESOUCE_SCREEN_PATH_FORMAT + "SandStorm";
+				path = RESOURCE_SCREEN_PATH_FORMAT + "SandStorm";
 			}
 			break;
 		}
@@ -101,11 +101,11 @@ public class Gimmick_TVController : GimmickController_Base
 	protected		override	void	Awake()
 	{
 		base.Awake();
-		setSitch( false );
+		setSwitch( false );
 		mChannel = 1;
 	}
 
-	private	void	incrementmChannel()
+	private	void	incrementChannel()
 	{
 		mChannel ++;
 		if( mChannel > 12 )
@@ -127,7 +127,7 @@ public class Gimmick_TVController : GimmickController_Base
 			GameObject.Destroy( tChild.gameObject );
 		}
 
-		string path = RESOUCE_NUMBER_PATH_FORMAT + mChannel;
+		string path = RESOURCE_NUMBER_PATH_FORMAT + mChannel;
 
 		Transform tObject = (Transform)Instantiate( Resources.Load<Transform>(path) );
 		tObject.parent = channelLocator;

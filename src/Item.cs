@@ -183,16 +183,16 @@ public class Item : IIdentifiable<int>
 	#region public
 	public void load(SaveData iSaveData)
 	{
-		string tKeyPrefx = string.Format(PREFIX_FORMAT, getID());
+		string tKeyPrefix = string.Format(PREFIX_FORMAT, getID());
 		// Missing entries load as locked with zero uses.
-		mIsUnLock = iSaveData.get("ITEM_" + tKeyPrefx, KEY_UNLOCK, false);
-		mUseCount = iSaveData.get("ITEM_" + tKeyPrefx, KEY_USE_COUNT, 0);
+		mIsUnLock = iSaveData.get("ITEM_" + tKeyPrefix, KEY_UNLOCK, false);
+		mUseCount = iSaveData.get("ITEM_" + tKeyPrefix, KEY_USE_COUNT, 0);
 	}
 	public void save(SaveData iSaveData)
 	{
-		string tKeyPrefx = string.Format(PREFIX_FORMAT, getID());
-		iSaveData.set("ITEM_" + tKeyPrefx, KEY_UNLOCK, isUnLock());
-		iSaveData.set("ITEM_" + tKeyPrefx, KEY_USE_COUNT, mUseCount);
+		string tKeyPrefix = string.Format(PREFIX_FORMAT, getID());
+		iSaveData.set("ITEM_" + tKeyPrefix, KEY_UNLOCK, isUnLock());
+		iSaveData.set("ITEM_" + tKeyPrefix, KEY_USE_COUNT, mUseCount);
 	}
 	#endregion
 }

@@ -202,7 +202,7 @@ public class ItemTextWindow : UIWindow
 		Resources.UnloadAsset(tTextWindowAsset);
 	}
 
-	private void OnDialogFinish(Reaction iResulet)
+	private void OnDialogFinish(Reaction iResult)
 	{
 		if (mTextWindow)
 		{

@@ -10,7 +10,7 @@ public class Menu_ItemWindow : BRMenu
 	
 	private Items            mItems;
 	private Menu_ItemSlot    mMenu_ItemSlot;
-	private UIWindowManager  mUIWindouManager;
+	private UIWindowManager  mUIWindowManager;
 
 	// Methods
 
@@ -108,14 +108,14 @@ public class Menu_ItemWindow : BRMenu
 		}
 	}
 	
-	private void replaceItem( Item iFromeItem, string iToItemID )
+	private void replaceItem( Item iFromItem, string iToItemID )
 	{
-		replaceItem( iFromeItem, mItems.GetItem( iToItemID ) );
+		replaceItem( iFromItem, mItems.GetItem( iToItemID ) );
 	}
 
-	private void replaceItem( Item iFromeItem, Item iToItem )
+	private void replaceItem( Item iFromItem, Item iToItem )
 	{
-		mMenu_ItemSlot.removeItemNotSort( iFromeItem );
+		mMenu_ItemSlot.removeItemNotSort( iFromItem );
 		addItem( iToItem );
 	}
 
@@ -135,7 +135,7 @@ public class Menu_ItemWindow : BRMenu
 	{
 		SoundManager.GetInstance().PlaySE( SEList.item_get );
 		mMenu_ItemSlot.addItem( iAddItem );
-		mUIWindouManager.openItemWindow( this.gameObject, Vector3.zero, iAddItem, 0 );
+		mUIWindowManager.openItemWindow( this.gameObject, Vector3.zero, iAddItem, 0 );
 		mMenu_ItemSlot.releaseSelectSlot();
 	}
 
@@ -148,7 +148,7 @@ public class Menu_ItemWindow : BRMenu
 		
 		mItems           =  Items.GetInstance();
 		mMenu_ItemSlot   =  Menu_ItemSlot.getInstance();
-		mUIWindouManager = UIWindowManager.GetInstance();
+		mUIWindowManager = UIWindowManager.GetInstance();
 	}
 	
 	private bool setupSingleton()

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class Menu_Sns : BRMenu
 {
-	private const string POST_MESSEGE_MAIN
+	private const string POST_MESSAGE_MAIN
 	= "脱出ゲームPetitAnge！みんなもやってみて！";
 
 	private const string STORE_LINK = "http://store.example/escape";
@@ -24,7 +24,7 @@ public class Menu_Sns : BRMenu
 	override public void OnButtonActionHandler( BRMenuButton iButton )
 	{
 		string textT = 
-			  POST_MESSEGE_MAIN + " \n"
+			  POST_MESSAGE_MAIN + " \n"
 			+ STORE_LINK + "\n"
 			+ HASH_TAG;
 
@@ -44,14 +44,14 @@ public class Menu_Sns : BRMenu
 	public void contributeTwitter()
 	{
 		string textT
-		= POST_MESSEGE_MAIN + " \n" + HASH_TAG;
+		= POST_MESSAGE_MAIN + " \n" + HASH_TAG;
 
 		SnsPlugin.openTwitter( textT + "\n" + STORE_LINK );
 	}
 
 	public void contributeFacebook()
 	{
-		string textT = POST_MESSEGE_MAIN + " \n" + HASH_TAG;
+		string textT = POST_MESSAGE_MAIN + " \n" + HASH_TAG;
 
 		mFbPostPlugin.BR_FacebookPost_( string.Empty, textT, STORE_LINK, this.gameObject );
 	}

@@ -2,7 +2,7 @@ using UnityEngine;
 public class PanelSwitch : BRMenu, ISaveLoad
 {
     private const string	SAVE_KEY_FORMAT				= "PANEL_SWITCH_";
-    private const string	PANEL_RESOUCE_PATH_FORMAT 	= "Gimmicks/Panels/";
+    private const string	PANEL_RESOURCE_PATH_FORMAT 	= "Gimmicks/Panels/";
     private const string	PANEL_ID_A					= "book_a";
     private const string	PANEL_ID_N					= "book_n";
     private const string	PANEL_ID_G					= "book_g";
@@ -80,9 +80,9 @@ public class PanelSwitch : BRMenu, ISaveLoad
 		setSwitch(!mIsSwitch);
 	}
 	
-	public void setSwitch(bool iIsSwitiON)
+	public void setSwitch(bool iIsSwitchOn)
 	{
-		mIsSwitch = iIsSwitiON;
+		mIsSwitch = iIsSwitchOn;
 	}	
 	#endregion
 
@@ -148,7 +148,7 @@ public class PanelSwitch : BRMenu, ISaveLoad
 		mMenu_ItemSlot.removeItem(iItem);
 		mMenu_ItemSlot.releaseSelectSlot();
 		
-		string path = PANEL_RESOUCE_PATH_FORMAT + mInputedPanel.getStringID();
+		string path = PANEL_RESOURCE_PATH_FORMAT + mInputedPanel.getStringID();
 		
 		Transform prefab = Resources.Load<Transform>(path);
 		Transform lamp = Instantiate(prefab) as Transform;

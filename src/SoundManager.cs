@@ -315,12 +315,12 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
 	}
 
 	private IEnumerator loadAsset(BGMList iBGMName, float iVolume, float iFadeTime) {
-		string aResoucePath = string.Format ("BGM_{0:000}", (int)iBGMName);
-		using (WWW www = new WWW (DLManager.GetInstance ().getFilePath (aResoucePath))) {
+		string aResourcePath = string.Format ("BGM_{0:000}", (int)iBGMName);
+		using (WWW www = new WWW (DLManager.GetInstance ().getFilePath (aResourcePath))) {
 			yield return www;
 			if (string.IsNullOrEmpty (www.error)) {
 				AssetBundle assetBundle = www.assetBundle;
-				AudioSource aSource = Object.Instantiate ((AudioSource)assetBundle.Load (aResoucePath, typeof(AudioSource))) as AudioSource;
+				AudioSource aSource = Object.Instantiate ((AudioSource)assetBundle.Load (aResourcePath, typeof(AudioSource))) as AudioSource;
 				if (!aSource || aSource.clip == null) {
 					mCurrentBGMPlayer = new BGMPlayer ();
 				} else {

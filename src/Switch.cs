@@ -32,17 +32,17 @@ public class Switch : MonoBehaviour
 		setSwitch (!mIsSwitch);
 	}
 	
-	public void setSwitch (bool iIsSwitiON)
+	public void setSwitch (bool iIsSwitchOn)
 	{
 		if (switch_On != null) {
-			switch_On.SetActive (iIsSwitiON);
+			switch_On.SetActive (iIsSwitchOn);
 		}
 				
 		if (switch_Off != null) {
-			switch_Off.SetActive (!iIsSwitiON);
+			switch_Off.SetActive (!iIsSwitchOn);
 		}
 
-		mIsSwitch = iIsSwitiON;
+		mIsSwitch = iIsSwitchOn;
 	}
 
 	[ContextMenu("ON")]

@@ -66,7 +66,7 @@ public class TextBox : BR_RectArea {
 		// 単語単位
 		else if(iType == LINE_CHANGE_TYPE.WORD) {
 			foreach(string str in textSplit) {
-				mTextMesh.text += wrapLine_Worad(str);
+				mTextMesh.text += wrapLine_Word(str);
 				mTextMesh.text += "\n";
 			}
 		}
@@ -75,7 +75,7 @@ public class TextBox : BR_RectArea {
 	/// 単語単位でチェックして、単語を足すと右枠より長くなる場合は
 	/// 単語の前のスペースを改行に置き換えて単語ごと次の行へ繰り上げる
 	/// </summary>
-	private string wrapLine_Worad(string iText) {
+	private string wrapLine_Word(string iText) {
 		// Each chunk is a word plus its leading space, committed at the next space or at the last
 		// character. Example with letters 2 wide, a space 1 wide and area 6: "ab cd" commits "ab"
 		// at width 4, then " cd" would make 9, so its space becomes a newline and the width

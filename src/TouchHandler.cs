@@ -10,7 +10,7 @@ public class TouchHandler : SingletonMonoBehaviour<TouchHandler> {
 	public Camera TargetCamera;
 	public float distance = 3000; // Rayの終点 (始点はカメラ位置)
 
-	private Transform mTauchStart;
+	private Transform mTouchStart;
 	private TapBehaviour mTouched;
 //--------------------
 // Public Method
@@ -19,7 +19,7 @@ public class TouchHandler : SingletonMonoBehaviour<TouchHandler> {
 	public Transform GetTouchStartObject() {
 		// Set on press to whatever the ray hit, even an object without a TapBehaviour, and cleared
 		// on release, so it is null between touches.
-		return mTauchStart;
+		return mTouchStart;
 	}
 
 //--------------------
@@ -28,7 +28,7 @@ public class TouchHandler : SingletonMonoBehaviour<TouchHandler> {
 	protected override void Initialize () {
 		// Kept across scene loads, so one handler serves every scene.
 		DontDestroyOnLoad(gameObject);
-		mTauchStart = null;
+		mTouchStart = null;
 		mTouched = null;
 	}
 
@@ -55,7 +55,7 @@ public class TouchHandler : SingletonMonoBehaviour<TouchHandler> {
 			RaycastHit hit	= new RaycastHit();
 			// Cleared before the ray so that a press on empty space leaves no stale object from an
 			// earlier touch.
-			mTauchStart		= null;
+			mTouchStart		= null;
 			mTouched		= null;
 
 			// もしRayがヒットしたら
@@ -67,7 +67,7 @@ public class TouchHandler : SingletonMonoBehaviour<TouchHandler> {
 					tap.TapDown(ref hit);
 					mTouched = tap;
 				}
-				mTauchStart = hit.transform;
+				mTouchStart = hit.transform;
 			}
 		}
 		else if(Input.GetMouseButtonUp(0)) {
@@ -88,14 +88,14 @@ public class TouchHandler : SingletonMonoBehaviour<TouchHandler> {
 				if(tap != null) {
 					// A release on the same object that was pressed counts as a tap; a release
 					// over a different object sends TapUp to that object instead.
-					if(mTauchStart == hit.transform) {
+					if(mTouchStart == hit.transform) {
 						tap.Tapped(ref hit);
 					} else {
 						tap.TapUp(ref hit);
 					}
 				}
 			}
-			mTauchStart = null;
+			mTouchStart = null;
 		}
 		else if(Input.GetMouseButton(0)) {
 			// マウスが押されている

@@ -130,10 +130,10 @@ public class ViewerManagerState_INPUT
 	/// <summary>
 	/// Begins the sampling.
 	/// </summary>
-	/// <param name="iSamplintStartPosition">I samplint start position.</param>
-	private void beginSampling(Vector2 iSamplintStartPosition)
+	/// <param name="iSamplingStartPosition">I sampling start position.</param>
+	private void beginSampling(Vector2 iSamplingStartPosition)
 	{
-		mSamplingPos = iSamplintStartPosition;
+		mSamplingPos = iSamplingStartPosition;
 		mFlickTimer = FLICK_CHECK_TIME;
 		mSamplingStart = true;
 	}
