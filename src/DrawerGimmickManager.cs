@@ -29,11 +29,11 @@ public class DrawerGimmickManager : SingletonMonoBehaviour<DrawerGimmickManager>
 			return true;
 		}
 		
-		bool isCollect = false;
+		bool isCorrect = false;
 		
-		isCollect = (iDrawer.getCorrectCharacter() == CORRECT_STRING.Substring(mInputCount, 1) );
+		isCorrect = (iDrawer.getCorrectCharacter() == CORRECT_STRING.Substring(mInputCount, 1) );
 
-		if(isCollect)
+		if(isCorrect)
 		{
 			incrementInputCount();
 		}
@@ -43,7 +43,7 @@ public class DrawerGimmickManager : SingletonMonoBehaviour<DrawerGimmickManager>
 		}
 		
 		
-		return isCollect;
+		return isCorrect;
 	}
 
 	private void incrementInputCount()

@@ -22,7 +22,7 @@ public class Gimmick_PadLockWithColor : GimmickController_Base {
 	public bool isButtonPushCheck = true;
 
 	private SEList finishSE = SEList.se_jingle;
-	public void correctCheck(PasswordInputColor iDrawer)
+	public void correctCheck(PasswordInputColor iInputColor)
 	{
 
 		if (isFinish ())
@@ -31,13 +31,13 @@ public class Gimmick_PadLockWithColor : GimmickController_Base {
 		}
 		
 		bool aIsCorrect = false;
-		aIsCorrect = iDrawer.getCorrectCharacter () == CORRECT_STRING.Substring (mInputCount, 1);
+		aIsCorrect = iInputColor.getCorrectCharacter () == CORRECT_STRING.Substring (mInputCount, 1);
 		
 		if (aIsCorrect)
 		{
 			incrementInputCount ();
 		}
-		else if (mInputCount != 0 && iDrawer.getCorrectCharacter () == CORRECT_STRING.Substring (mInputCount - 1, 1))
+		else if (mInputCount != 0 && iInputColor.getCorrectCharacter () == CORRECT_STRING.Substring (mInputCount - 1, 1))
 		{
 			//はずれ
 		}

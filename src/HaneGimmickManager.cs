@@ -6,18 +6,18 @@ public	class	HaneGimmickManager	: GimmickController_Base
 
 	private 	int		mInputCount;
 
-	public	bool	isCorrectAnswer( HanePanelSwitch iDrawer )
+	public	bool	isCorrectAnswer( HanePanelSwitch iPanelSwitch )
 	{
 		if( isFinish() )
 		{
 			return true;
 		}
 
-		bool	isTrue = false;
+		bool	isCorrect = false;
 		
-		isTrue = (iDrawer.getCorrectCharacter() == CORRECT_STRING.Substring(mInputCount, 1));
+		isCorrect = (iPanelSwitch.getCorrectCharacter() == CORRECT_STRING.Substring(mInputCount, 1));
 		
-		if(isTrue)
+		if(isCorrect)
 		{
 			incrementInputCount();
 		}
@@ -26,7 +26,7 @@ public	class	HaneGimmickManager	: GimmickController_Base
 			resetInput();
 		}
 
-		return	isTrue;
+		return	isCorrect;
 	}
 
 	private void incrementInputCount()

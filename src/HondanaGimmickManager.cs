@@ -18,16 +18,16 @@ public class HondanaGimmickManager : SingletonMonoBehaviour<HondanaGimmickManage
 		}
 	}
 
-	public void setBook(PanelSwitch iDrawer)
+	public void setBook(PanelSwitch iPanelSwitch)
 	{
-		bookSet[iDrawer.num] = true;
-		PlayerPrefs.SetInt(bookNumber[iDrawer.num],1);
+		bookSet[iPanelSwitch.num] = true;
+		PlayerPrefs.SetInt(bookNumber[iPanelSwitch.num],1);
 	}
 
-	public void returnBook(PanelSwitch iDrawer)
+	public void returnBook(PanelSwitch iPanelSwitch)
 	{
-		bookSet[iDrawer.num] = false;
-		PlayerPrefs.SetInt(bookNumber[iDrawer.num],0);
+		bookSet[iPanelSwitch.num] = false;
+		PlayerPrefs.SetInt(bookNumber[iPanelSwitch.num],0);
 	}
 
 }

@@ -32,14 +32,14 @@ public class Menu_Ending : BRMenu
 
 		if (iButton.name == "Skip")
 		{
-			changeMainScene();
+			changeTitleScene();
 		}
 	}
 
 	/// <summary>
 	/// タイトルシーンに移行
 	/// </summary>
-	private void changeMainScene()
+	private void changeTitleScene()
 	{
 		mSceneManager.changeScene(Scene.TITLE);
 		mInputed = true;

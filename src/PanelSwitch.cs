@@ -151,9 +151,9 @@ public class PanelSwitch : BRMenu, ISaveLoad
 		string path = PANEL_RESOURCE_PATH_FORMAT + mInputedPanel.getStringID();
 		
 		Transform prefab = Resources.Load<Transform>(path);
-		Transform lamp = Instantiate(prefab) as Transform;
-		lamp.parent = panelLocator;
-		lamp.localPosition = Vector3.zero;
+		Transform panel = Instantiate(prefab) as Transform;
+		panel.parent = panelLocator;
+		panel.localPosition = Vector3.zero;
 		prefab = null;
 		Resources.UnloadAsset(prefab);
 	}

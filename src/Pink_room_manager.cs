@@ -38,12 +38,12 @@ public class Pink_room_manager : SingletonMonoBehaviour<Pink_room_manager> {
 		hane_get.SetActive(true);
 		Invoke("hane_get_finish",1f);
 		
-		Hashtable h0 = new Hashtable();
-		h0.Add("Scale", new Vector3(1.2f,1.2f,1f));
-		h0.Add("time", 0.5f);
-		h0.Add("oncomplete", "scrollEnd");
-		h0.Add("oncompletetarget", gameObject);
-		iTween.ScaleTo(hane_waku, h0);
+		Hashtable args = new Hashtable();
+		args.Add("Scale", new Vector3(1.2f,1.2f,1f));
+		args.Add("time", 0.5f);
+		args.Add("oncomplete", "scrollEnd");
+		args.Add("oncompletetarget", gameObject);
+		iTween.ScaleTo(hane_waku, args);
 	}
 	
 	void scrollEnd()

@@ -37,7 +37,7 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
 		}
 		
 		private class FadeIn : State {
-			private float		aTime;
+			private float		mTime;
 			public FadeIn(BGMPlayer iBGMPlayer) : base(iBGMPlayer) {
 				mBGMPlayer.mSource.Play();
 				mBGMPlayer.mSource.volume = 0;
@@ -49,9 +49,9 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
 				mBGMPlayer.mState = new FadeOut(mBGMPlayer);
 			}
 			public override void Update () {
-				aTime += Time.deltaTime;
-				mBGMPlayer.mSource.volume = (aTime / mBGMPlayer.mFadeInTime) * mBGMPlayer.getVolume();
-				if(aTime >= mBGMPlayer.mFadeInTime) {
+				mTime += Time.deltaTime;
+				mBGMPlayer.mSource.volume = (mTime / mBGMPlayer.mFadeInTime) * mBGMPlayer.getVolume();
+				if(mTime >= mBGMPlayer.mFadeInTime) {
 					mBGMPlayer.setVolume(mBGMPlayer.getVolume());
 					mBGMPlayer.mState = new Playing(mBGMPlayer);
 				}
@@ -203,11 +203,11 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
 
 	//------------------------------------------------------------
 	//		BGMの音量を変更
-	//		引数：mIsBGM→true:on, false:off
+	//		引数：iIsBGM→true:on, false:off
 	//------------------------------------------------------------
-	public void setBGMVolume(bool mIsBGM){
+	public void setBGMVolume(bool iIsBGM){
 		
-		if (mIsBGM) {
+		if (iIsBGM) {
 			if(mCurrentBGMPlayer != null) mCurrentBGMPlayer.setVolume(1f);
 			PlayerPrefs.SetInt("ISBGM", 1);
 			PlayBGM(BGMList.TITLE, 0f);
@@ -221,11 +221,11 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
 	
 	//------------------------------------------------------------
 	//		SEの音量を変更
-	//		引数：mIsSE→true:on, false:off
+	//		引数：iIsSE→true:on, false:off
 	//------------------------------------------------------------
-	public void setSEVolume(bool mIsSE){
+	public void setSEVolume(bool iIsSE){
 		
-		if (mIsSE) {
+		if (iIsSE) {
 			PlayerPrefs.SetInt("ISSE", 1);
 		}else{
 			PlayerPrefs.SetInt("ISSE", 0);

@@ -91,13 +91,13 @@ public class TextBox : BR_RectArea {
 		
 		// 1文字ずつチェック
 		for(int i = 0; i < chars.Length; i++) {
-			char str		= chars[i];
-			mTextMesh.text 	= string.Empty + str;
+			char character		= chars[i];
+			mTextMesh.text 	= string.Empty + character;
 			float charSize 	= renderer.bounds.size.x;
 			// スペースの場合と、最後の文字の場合はチェック
-			if(str == ' ' || i == chars.Length-1) {
-				if(str != ' ') {
-					nextString += str.ToString();
+			if(character == ' ' || i == chars.Length-1) {
+				if(character != ' ') {
+					nextString += character.ToString();
 					nextCheckWidth += charSize; 
 				} else {
 					charSize = mSpaceWidth;
@@ -118,7 +118,7 @@ public class TextBox : BR_RectArea {
 				nextCheckWidth	= 0.0f;
 			}
 			// 次改行チェック用変数へ保存
-			nextString		+= str.ToString();
+			nextString		+= character.ToString();
 			nextCheckWidth	+= charSize; 
 		}
 		
@@ -163,14 +163,14 @@ public class TextBox : BR_RectArea {
 		
 		// 1文字ずつチェック
 		for(int i = 0; i < chars.Length; i++) {
-			char str		= chars[i];
-			mTextMesh.text 	= string.Empty + str;
-			float charSize 	= str == ' ' ? mSpaceWidth : renderer.bounds.size.x;
+			char character		= chars[i];
+			mTextMesh.text 	= string.Empty + character;
+			float charSize 	= character == ' ' ? mSpaceWidth : renderer.bounds.size.x;
 			
 			// 文字を足して指定の横幅以下だった場合
 			if(curWidth + charSize < areaWidth) {
 				curWidth	+= charSize;
-				retText		+= str;
+				retText		+= character;
 			} 
 			// 指定の横幅よりも長かった場合
 			else {
@@ -179,12 +179,12 @@ public class TextBox : BR_RectArea {
 				// punctuation marks stay on the current line and the break goes after them, so the
 				// new line starts empty.
 				// 句読点は文字の縦に付く
-				if(str.ToString() == "。" || str.ToString() == "、") {
+				if(character.ToString() == "。" || character.ToString() == "、") {
 					curWidth	= 0.0f;
-					retText	= retText + str + "\n";
+					retText	= retText + character + "\n";
 				} else {
 					curWidth	= charSize;
-					retText	= retText + "\n" + str;
+					retText	= retText + "\n" + character;
 				}
 			}
 		}

@@ -18,10 +18,10 @@ public static class XMLUtility {
 		document.LoadXml(iXML);
 
 		XmlNodeList nodeList = document.GetElementsByTagName("Element");
-		FieldInfo fields		= iObject.GetType().GetField("List");
-		Type	type			= fields.FieldType.GetElementType();
+		FieldInfo listField		= iObject.GetType().GetField("List");
+		Type	type			= listField.FieldType.GetElementType();
 		Array	array			= Array.CreateInstance(type, nodeList.Count);
-		fields.SetValue(iObject, array);
+		listField.SetValue(iObject, array);
 		// Example: <Element><id>3</id><name>x</name></Element>, with an item type holding int id
 		// and string name, gives id = 3 and name "x". Item types need a parameterless constructor.
 		for(int elementIndex = 0; elementIndex < nodeList.Count; elementIndex++) {
