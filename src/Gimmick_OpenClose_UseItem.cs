@@ -63,8 +63,6 @@ public class Gimmick_OpenClose_UseItem : Gimmick_OpenClose_CheckItem
     protected override void updateStatus()
     {
         
-        Gimmick aGimmick = SingletonMonoBehaviour<Gimmicks>.GetInstance().GetGimmick(getID());
-
         if (getState() == State.CLOSE)
         {
             open();

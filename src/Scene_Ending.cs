@@ -13,7 +13,7 @@ public class Scene_Ending : SingletonMonoBehaviour<Scene_Ending>
 
 	protected override void	Initialize()
 	{
-		Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		Invoke("sceneAwake",2f);
 		
 		mTransitionManager = TransitionManager.GetInstance();
@@ -84,7 +84,7 @@ public class Scene_Ending : SingletonMonoBehaviour<Scene_Ending>
 
 	void changeTitle()
 	{
-		Screen.sleepTimeout = (int)SleepTimeout.SystemSetting;
+		Screen.sleepTimeout = SleepTimeout.SystemSetting;
 		SceneManager.GetInstance().changeScene(Scene.TITLE);
 	}
 }

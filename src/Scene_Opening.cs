@@ -15,7 +15,7 @@ public class Scene_Opening : SingletonMonoBehaviour<Scene_Opening>
 
 	protected override void	Initialize()
 	{
-		Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		SoundManager.GetInstance().PlayBGM(BGMList.OPENING1,0f);
 		
 		mTransitionManager = TransitionManager.GetInstance();
@@ -80,7 +80,7 @@ public class Scene_Opening : SingletonMonoBehaviour<Scene_Opening>
 	void changeMain()
 	{
 		SceneManager.GetInstance().changeScene(Scene.MAIN);
-		Screen.sleepTimeout = (int)SleepTimeout.SystemSetting;
+		Screen.sleepTimeout = SleepTimeout.SystemSetting;
 	}
 
 	void kaminari()
@@ -166,7 +166,7 @@ public class Scene_Opening : SingletonMonoBehaviour<Scene_Opening>
 
 	void textWindowLoad(int textNum)
 	{
-		TextWindow tempAsset = Resources.Load<TextWindow>("UIs/OpeningTextWindow") as TextWindow;
+		TextWindow tempAsset = Resources.Load<TextWindow>("UIs/OpeningTextWindow");
 		mTextWindow = Instantiate(tempAsset) as TextWindow;
 		tempAsset = null;
 		mTextWindow.gameObject.SetActive(true);

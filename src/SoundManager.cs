@@ -320,7 +320,7 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
 			yield return www;
 			if (string.IsNullOrEmpty (www.error)) {
 				AssetBundle assetBundle = www.assetBundle;
-				AudioSource aSource = Object.Instantiate ((AudioSource)assetBundle.Load (aResourcePath, typeof(AudioSource))) as AudioSource;
+				AudioSource aSource = Object.Instantiate (assetBundle.Load (aResourcePath, typeof(AudioSource))) as AudioSource;
 				if (!aSource || aSource.clip == null) {
 					mCurrentBGMPlayer = new BGMPlayer ();
 				} else {

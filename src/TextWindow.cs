@@ -51,7 +51,7 @@ public class TextWindow : UIWindow {
             if ( string.IsNullOrEmpty( www.error ) ) {
 
                 var assetBundle = www.assetBundle;
-                GameObject textObject = Instantiate( assetBundle.Load( fileName, typeof( GameObject ) ) as GameObject ) as GameObject;
+                GameObject textObject = Instantiate( assetBundle.Load( fileName, typeof( GameObject ) ) ) as GameObject;
 
                 text = textObject.GetComponent< TextMesh >();
                 text.text = aText;

@@ -331,8 +331,6 @@ public class Viewer : SingletonMonoBehaviour<Viewer>
 
 		mChangeViewController = createViewController(mChangeView);
 
-		int viewID = mChangeViewController.getID();
-
 		SingletonMonoBehaviour<SoundManager>.GetInstance().PlayBGM(BGMList.MAIN1, 0.5f, 1f);
 	}
 
